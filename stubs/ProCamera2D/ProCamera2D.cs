@@ -4,6 +4,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>The asset's timeline action, named from the global namespace.</summary>
+public enum PC2DAddOrRemoveCameraTarget { AddTarget, RemoveTarget }
+
 namespace Com.LuisPedroFonseca.ProCamera2D
 {
     [Serializable]
@@ -12,8 +15,6 @@ namespace Com.LuisPedroFonseca.ProCamera2D
         public Transform TargetTransform;
         public float TargetInfluenceH = 1, TargetInfluenceV = 1;
     }
-
-    public enum PC2DAddOrRemoveCameraTarget { AddTarget, RemoveTarget }
 
     public class ProCamera2D : MonoBehaviour
     {

@@ -21,6 +21,7 @@ namespace UnityEngine
     {
         public Texture2D texture => new Texture2D { name = name };
         public Rect rect;
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { name = texture?.name, rect = rect };
     }
     public class Font : Object { }
     public class AudioClip : Object { public float length; }
@@ -40,6 +41,7 @@ namespace UnityEngine
         public void SetColor(string name, Color v) => mProps[name] = v;
         public Color GetColor(string name) => mProps.TryGetValue(name, out var v) && v is Color c ? c : Color.white;
         public void SetTexture(string name, Texture t) => mProps[name] = t;
+        public void SetVector(string name, Vector4 v) => mProps[name] = v;
         public bool HasProperty(string name) => true;
         public void EnableKeyword(string k) { }
         public void DisableKeyword(string k) { }
