@@ -1,0 +1,26 @@
+// `look`: prints each active text (object path and text), then each active object that has a
+// sprite or a collider, with its position.
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace GameHost
+{
+    public static class Look
+    {
+        public static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+
+        public static void Print(TextWriter output)
+        {
+            output.WriteLine("-- texts --");
+            foreach (var t in Object.FindObjectsOfType<UnityEngine.UI.Text>().Where(t => t.enabled))
+                output.WriteLine(PathOf(t.transform) + ": " + t.text);
+            foreach (var t in Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Where(t => t.enabled))
+                output.WriteLine(PathOf(t.transform) + ": " + t.text);
+            output.WriteLine("-- objects --");
+            foreach (var go in Object.FindObjectsOfType<GameObject>())
+                if (go.GetComponent<SpriteRenderer>() != null || go.GetComponent<Collider2D>() != null)
+                    output.WriteLine(PathOf(go.transform) + " " + (Vector2)go.transform.position);
+        }
+    }
+}

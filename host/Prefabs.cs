@@ -1,0 +1,22 @@
+// The prefab builders for the Resources.Load paths the game instantiates, each with the
+// components the code gets from it; pure effects stay blank placeholders.
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GameHost
+{
+    public static class Prefabs
+    {
+        public static void Register()
+        {
+            Resources.RegisterPrefab("Pref/FadeCanvas", () =>
+            {
+                var go = new GameObject("FadeCanvas");
+                go.AddComponent<RectTransform>();
+                go.AddComponent<Image>().color = Color.black;
+                go.AddComponent<FadePanel>();
+                return go;
+            });
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// The scene builders: each creates only the objects, children, tags, layers, components and
+// inspector values that the code of that scene looks up or reads; the art is blank.
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace GameHost
+{
+    public static class Scenes
+    {
+        public static void Register()
+        {
+            Prefabs.Register();
+        }
+    }
+}
