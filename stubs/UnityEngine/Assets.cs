@@ -146,6 +146,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Unloads the scene's objects, then builds the named scene.</summary>
         public static void Build(string name)
         {
+            if (!sBuilders.ContainsKey(name)) { Debug.LogError("Scene '" + name + "' couldn't be loaded."); return; }
             Frame.UnloadScene();
             sActive = name;
             Console.WriteLine("scene: " + name);
