@@ -34,7 +34,7 @@ public class InputSwitchUI : MonoBehaviour
                 this.mKeyBoardUI.SetActive(false);
                 this.mButtonUI.SetActive(true);
             }
-            else if (GameManager.Ins.mInpuMode == GameManager.InpuMode.Keyboatd)
+            else if (GameManager.Ins.mInpuMode == GameManager.InpuMode.Keyboard)
             {
 
                 this.mKeyBoardUI.SetActive(true);

@@ -622,7 +622,7 @@ public class Player : Character
     }
 
     //攻撃情報を生成するときに使用する
-    public void SetAtkInfo(string animeName, float atkVecX, float atkVecY, float damage, AtkType _atkType)
+    public void SetAtkInfo(string animeName, float atkVecX, float atkVecY, float damage, AtkType _atkType = AtkType.Default)
     {
         this.mAtkInfo.name = animeName;
         this.mAtkInfo.atcVec.x = atkVecX;

@@ -266,7 +266,7 @@ public class PlayerInputManger : MonoBehaviour
         {
             // The menu toggles only from the free-movement input mode, so start is ignored during
             // other modes.
-            if (mPlayer.mInputMode == Player.InputMode.move)//移動入力状態の場合のみ
+            if (mPlayer.mInputMode == Player.InputMode.Move)//移動入力状態の場合のみ
             {
                 SoundManager.Ins.SePlayOneShot(SoundManager.SE_Type.UI_Confilm);
                 OptionMenuSwitch();

@@ -303,7 +303,11 @@ public class GameManager : MonoBehaviour
     }
     public void ReturnTitle()
     {
-
+        // Unpaused first, since FadePanel runs on scaled time; the title is hosted by stage1, as
+        // StaffRoll goes back to it.
+        Pause(false);
+        SetScneLoadType(SceneLoadType.Fist);
+        SceneFadeChange("stage1");
     }
     public void CreateText(int valu,Vector3 pos,Color _color)
     {

@@ -97,7 +97,7 @@ public class p_AttackColi : MonoBehaviour
         }
         if (col.tag == "crashObj")
         {
-            itemController2D item = col.gameObject.GetComponent<itemController2D>();
+            ObjBaseControll item = col.gameObject.GetComponent<ObjBaseControll>();
             if (item != null)
             {
                 bool crash = item.Damage(mType);

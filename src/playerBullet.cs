@@ -38,7 +38,7 @@ public class playerBullet : MonoBehaviour
                   out isNotDamage,
                   1,
                   this.mAtkType,
-                  GameManager.Ins.mPlayer.GetAtkNo()
+                  GameManager.Ins.mPlayer.GetAtkNo(), 0.3f, Vector2.zero
                   );
 
             //エネミーフレンド狩りとかし未ないように！

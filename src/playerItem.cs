@@ -86,7 +86,7 @@ public class playerItem : MonoBehaviour
                 GameObject atkItem00 = Util.Instans(GameManager.Ins.mAtkItem00, mPlayer.mShotPosObj.transform.position);
                 // Damage is the item's points plus half the player's attack, truncated: 10 points
                 // with attack 7 gives 10 + 3 = 13.
-                atkItem00.GetComponent<atkItem00>().Setup(mAtkItem.point + (int)(mPlayer.GetAttack() * 0.5f), Player.AtkType.Default);
+                atkItem00.GetComponent<playerBullet>().Setup(mAtkItem.point + (int)(mPlayer.GetAttack() * 0.5f), Player.AtkType.Default);
                 atkItem00.transform.localScale = new Vector2(mPlayer.GetLookAt() * -1, 1);
                 atkItem00.GetComponent<Rigidbody2D>().velocity = new Vector2(mPlayer.GetLookAt() * 4, 0);
             }
