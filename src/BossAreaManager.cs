@@ -46,7 +46,7 @@ public class BossAreaManager : MonoBehaviour
         leftpos = transform.Find("leftPos").gameObject.transform.position;
         rightpos = transform.Find("rightPos").gameObject.transform.position;
 
-        mBoss = transform.Find("EnemyGatekeeper").gameObject.GetComponent<EnemyAIGateKeeper>();
+        mBoss = transform.Find("EnemyGatekeeper").gameObject.GetComponent<EnemyAIMurasaki>();
         mGate = transform.Find("bossGate").gameObject.GetComponent<st1Gate>();
     }
 
@@ -77,7 +77,7 @@ public class BossAreaManager : MonoBehaviour
     private Vector3 rightpos;                        //ドア２の初期位置
 
     private float mReStartSec;                      //プレイヤーの死亡時間でどれだけ止まっているか
-    private EnemyAIGateKeeper mBoss;                //ボス
+    private EnemyAIMurasaki mBoss;                  //ボス
     public State mState;
     private Player mPlayer;                         //プレイヤー情報
 

@@ -273,6 +273,16 @@ public class EnemyAIMurasaki : EnemyControll
       StatusUIManager.Ins.SetBossMaxHP(mSetLife);
   }
 
+  /// <summary>
+  /// Stage-one boss room (BossAreaManager): the two door positions become the arena's side markers.
+  /// </summary>
+  public void BattleStart(Vector2 left, Vector2 right)
+  {
+    mLeftSidePos.transform.position = left;
+    mRightSidePos.transform.position = right;
+    BattleStart();
+  }
+
 
   public void BigDamage()
   {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Player;
 using System.Collections;
 using DG.Tweening;
 

@@ -48,7 +48,27 @@ public class SoundManager : MonoBehaviour
         /// Values follow on from 27 and from 32, so inserting a member shifts the clip index of
         /// every later one.
         /// </summary>
-        BOS = 27, TEN, JOYA, Buy, BuBu, LampCut = 32,LampFire, Explosion,UI_Select, UI_Confilm,UI_GameStart
+        BOS = 27, TEN, JOYA, Buy, BuBu, LampCut = 32,LampFire, Explosion,UI_Select, UI_Confilm,UI_GameStart,
+        cockFire = 43, BirdSummon_1 = 44
+    }
+
+    /// <summary>
+    /// Clip indices named after the sound files. A BGM one is its BGMType index (BGM01 is clip 0),
+    /// an SE one the SE clip index (SE50 is clip 49).
+    /// </summary>
+    public enum AudioID
+    {
+        BGM01_ST11 = 0,
+        BGM02_BOSS = 1,
+        BGM07_ST31 = 6,
+        SE50_BOSS_KILL = 49,
+    }
+
+    //SEのクリップ番号（空いている番号を使う）
+    public enum SE
+    {
+        DragonDoor = 41,
+        SwithOn = 42,
     }
 
     // Use this for initialization
