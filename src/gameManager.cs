@@ -89,9 +89,9 @@ public class GameManager : MonoBehaviour
     int mStageNo;
     string nextSceneName;
     /// <summary>
-    /// Defaults to Fist until a caller sets another load type.
+    /// Defaults to Fist until a caller sets another load type. Static, so it survives a scene load.
     /// </summary>
-    SceneLoadType mScneLoadType = SceneLoadType.Fist;
+    static SceneLoadType mScneLoadType = SceneLoadType.Fist;
     void OnGUI()
     {
     }
