@@ -1,5 +1,5 @@
-// `look`: prints each active text (object path and text), then each active object that has a
-// sprite or a collider, with its position.
+// `look`: prints each active text (object path, position and text), then each active object that has a
+// sprite or a collider, with its position, and the player's life, SP and money.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,13 +14,16 @@ namespace GameHost
         {
             output.WriteLine("-- texts --");
             foreach (var t in Object.FindObjectsOfType<UnityEngine.UI.Text>().Where(t => t.enabled))
-                output.WriteLine(PathOf(t.transform) + ": " + t.text);
+                output.WriteLine(PathOf(t.transform) + " " + (Vector2)t.transform.position + ": " + t.text);
             foreach (var t in Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Where(t => t.enabled))
-                output.WriteLine(PathOf(t.transform) + ": " + t.text);
+                output.WriteLine(PathOf(t.transform) + " " + (Vector2)t.transform.position + ": " + t.text);
             output.WriteLine("-- objects --");
             foreach (var go in Object.FindObjectsOfType<GameObject>())
                 if (go.GetComponent<SpriteRenderer>() != null || go.GetComponent<Collider2D>() != null)
                     output.WriteLine(PathOf(go.transform) + " " + (Vector2)go.transform.position);
+            var player = Object.FindObjectOfType<Player>();
+            if (player != null)
+                output.WriteLine("player: life " + player.GetLife() + ", SP " + player.mSkill.GetCurent() + ", money " + player.GetParam().GetMoney());
         }
     }
 }

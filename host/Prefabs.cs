@@ -9,7 +9,9 @@ namespace GameHost
     {
         public static void Register()
         {
-            Resources.RegisterPrefab("Pref/FadeCanvas", () =>
+            foreach (var icon in new[] { "GeatKeeperIcon", "St2BossHpIcon", "St3BossHpIcon", "St4BossHpIcon" })
+                Resources.Register("Pref/bossIcon/" + icon, () => new Texture2D { name = icon, width = 64, height = 64 });
+            Resources.Register("Pref/FadeCanvas", () =>
             {
                 var go = new GameObject("FadeCanvas");
                 go.AddComponent<RectTransform>();

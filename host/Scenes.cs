@@ -10,6 +10,7 @@ namespace GameHost
         public static void Register()
         {
             Prefabs.Register();
+            SceneManager.RegisterScene("stage1", Stage1.Build);
         }
     }
 }

@@ -49,11 +49,11 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly Dictionary<string, Func<GameObject>> sBuilders = new Dictionary<string, Func<GameObject>>();
+        static readonly Dictionary<string, Func<Object>> sBuilders = new Dictionary<string, Func<Object>>();
         static readonly Dictionary<string, Object> sCache = new Dictionary<string, Object>();
 
-        /// <summary>The host registers how each prefab path is built.</summary>
-        public static void RegisterPrefab(string path, Func<GameObject> build) { sBuilders[path] = build; sCache.Remove(path); }
+        /// <summary>The host registers how the asset at each path (a prefab, or a texture) is built.</summary>
+        public static void Register(string path, Func<Object> build) { sBuilders[path] = build; sCache.Clear(); }
 
         static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
         static string FindFile(string path)
@@ -67,7 +67,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
         public static Object Load(string path, Type type)
         {
-            var key = path + "|" + type?.Name;
+            var key = sBuilders.ContainsKey(path) ? path : path + "|" + type?.Name;
             if (sCache.TryGetValue(key, out var hit) && hit != null) return hit;
             return sCache[key] = Make(path, type);
         }
@@ -79,15 +79,11 @@ namespace UnityEngine
                 return RuntimeAnimatorController.Parse(path, File.ReadAllText(file));
             if ((type == null || type == typeof(TextAsset)) && file != null && !sBuilders.ContainsKey(path))
                 return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-            if (type == null || type == typeof(GameObject) || type == typeof(Object))
+            if (type == null || type == typeof(GameObject) || type == typeof(Object) || sBuilders.ContainsKey(path))
             {
                 // A prefab is an asset: it is never in the scene and gets no messages.
                 Frame.sBuildingAsset++;
-                try
-                {
-                    var go = sBuilders.TryGetValue(path, out var build) ? build() : new GameObject(Path.GetFileName(path));
-                    return go;
-                }
+                try { return sBuilders.TryGetValue(path, out var build) ? build() : new GameObject(Path.GetFileName(path)); }
                 finally { Frame.sBuildingAsset--; }
             }
             if (typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null && type != typeof(TextAsset))

@@ -1,0 +1,67 @@
+// The stage1 scene: the title (Stage1Manager hosts it), the player and the first stage.
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace GameHost
+{
+    public static class Stage1
+    {
+        public static void Build()
+        {
+            var player = Parts.MakePlayer(-3, 0.2f);
+            Parts.Managers(player);
+            Parts.Add<EnemyManager>("EnemyManager", null);
+
+            var canvas = Parts.Canvas();
+            var options = Parts.Options(canvas.transform);
+            Parts.GameMenu(canvas.transform, options);
+
+            var titleCanvas = Parts.Ui("CanvasTitle", null);
+            titleCanvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
+            var t = Parts.Menu("Title", titleCanvas.transform, 4);
+            var title = t.root.AddComponent<Title>();
+            title.mCursol = t.cursor;
+            title.mCursolPosObj = t.pos;
+            title.mTextObj = t.text;
+            title.mBG = t.bg;
+            title.mOptionManager = options;
+            var s = Parts.Menu("SaveMenu", titleCanvas.transform, 5);
+            var save = s.root.AddComponent<SaveUITop>();
+            save.mCursol = s.cursor;
+            save.mCursolPosObj = s.pos;
+            save.mTextObj = s.text;
+            save.mBG = s.bg;
+            title.mSaveMenu = save;
+            var l = Parts.Menu("LanguageMenu", titleCanvas.transform, 4);
+            var lang = l.root.AddComponent<LanguageOption>();
+            lang.mCursol = l.cursor;
+            lang.mCursolPosObj = l.pos;
+            lang.mTextObj = l.text;
+            lang.mBG = l.bg;
+            title.mLanguageOption = lang;
+
+            var stage = Parts.Add<Stage1Manager>("Stage1Manager", null);
+            stage.mStageNo = 1;
+            stage.CanvasTitle = titleCanvas;
+            stage.Canvas = canvas;
+            Parts.Obj("startPos", stage.transform, -3, 0.2f);
+            Parts.Obj("StageStartPos", stage.transform, -3, 0.2f);
+            stage.mStartFadeInPosObj = Parts.Obj("FadeInEnd", stage.transform, -2, 0.2f);
+            stage.mStartActiveObject = new GameObject[0];
+
+            var map = Parts.Obj("Map", null);
+            Parts.Block("floor", map.transform, 10, -0.5f, 40, 1);
+            stage.mChackPoints = new[] { CheckPoint(map.transform, 0, 0, 0.2f) };
+        }
+
+        static GameObject CheckPoint(Transform parent, int no, float x, float y)
+        {
+            var go = Parts.Obj("checkPoint" + no, parent, x, y);
+            Parts.Box(go, 0.3f, 0.6f, true);
+            go.AddComponent<PlayerReStartPos>().mNo = no;
+            Parts.Obj("fire", go.transform).AddComponent<SpriteRenderer>();
+            return go;
+        }
+    }
+}
