@@ -1,4 +1,4 @@
-// `look`: prints each active text (object path, position and text), then each active object that has a
+// `look`: prints each active text and slider (object path, position and text or value), then each active object that has a
 // sprite or a collider, with its position, and the player's life, SP and money.
 using System.IO;
 using System.Linq;
@@ -17,6 +17,8 @@ namespace GameHost
                 output.WriteLine(PathOf(t.transform) + " " + (Vector2)t.transform.position + ": " + t.text);
             foreach (var t in Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().Where(t => t.enabled))
                 output.WriteLine(PathOf(t.transform) + " " + (Vector2)t.transform.position + ": " + t.text);
+            foreach (var sl in Object.FindObjectsOfType<UnityEngine.UI.Slider>())
+                output.WriteLine(PathOf(sl.transform) + " " + (Vector2)sl.transform.position + ": " + sl.value.ToString("0.00"));
             output.WriteLine("-- objects --");
             foreach (var go in Object.FindObjectsOfType<GameObject>())
                 if (go.GetComponent<SpriteRenderer>() != null || go.GetComponent<Collider2D>() != null)

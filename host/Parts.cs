@@ -279,6 +279,8 @@ namespace GameHost
             so.mBGMSlider = Ui("Slider", so.mBGMobj.transform).AddComponent<Slider>();
             so.mSESlider = Ui("Slider", so.mSEobj.transform).AddComponent<Slider>();
             so.mText = new[] { Label("label", so.mBGMobj.transform), Label("label", so.mSEobj.transform) };
+            so.mText[0].text = "BGM";
+            so.mText[1].text = "SE";
             om.mSoundOptionObj = so.gameObject;
             om.mSoundOption = so;
 
@@ -287,7 +289,9 @@ namespace GameHost
             for (int i = 0; i < 5; i++) ro.mText[i] = Label("size" + i, ro.transform, 0, -2 - i);
             om.mResolutionOptionObj = ro.gameObject;
             om.mResolutionOption = ro;
-            om.mRetrunObj = Label("return", root.transform, 0, -7).gameObject;
+            var back = Label("return", root.transform, 0, -7);
+            back.text = "Return";
+            om.mRetrunObj = back.gameObject;
             return om;
         }
 

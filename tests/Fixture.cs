@@ -15,7 +15,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Frame.Reset();
+        Restart();
         UnityEngine.Random.InitState(1);
         Environment.SetEnvironmentVariable("GAME_SAVE", SavePath);
         Console.SetOut(Out);
@@ -24,8 +24,26 @@ public abstract class GameTest : IDisposable
     /// <summary>Runs n frames of 1/60 s.</summary>
     protected static void Frames(int n) { for (int i = 0; i < n; i++) Frame.Step(GameHost.KeyScript.FrameTime); }
 
-    /// <summary>A restart of the program: every object goes, the save file stays.</summary>
-    protected static void Restart() => Frame.Reset();
+    /// <summary>A restart of the program: every object and static value goes, the save file stays.</summary>
+    protected static void Restart()
+    {
+        Frame.Reset();
+        typeof(GameManager).GetField("mScneLoadType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+            .SetValue(null, GameManager.SceneLoadType.Fist);
+    }
+
+    /// <summary>Builds the scene through the host's builder, then runs the key script.</summary>
+    protected static void Play(string scene, string keys)
+    {
+        GameHost.Scenes.Register();
+        UnityEngine.SceneManagement.SceneManager.Build(scene);
+        GameHost.KeyScript.Run(keys);
+    }
+
+    /// <summary>Runs more of the key script.</summary>
+    protected static void Keys(string keys) => GameHost.KeyScript.Run(keys);
+
+    protected static string TextOf(string path) => GameObject.Find(path)?.GetComponent<TMPro.TextMeshProUGUI>()?.text;
 
     public void Dispose()
     {
