@@ -915,7 +915,7 @@ public class EnemyAIMurasaki : EnemyControll
         {
           SetDirectionalInput(new Vector2(0, 1));
           {
-            CommonShotDicide();
+            if (CommonShotDicide()) break;
             if (mAtkRange.mIsSearch)
             {
               PhaceOneActionDicide();
@@ -1081,7 +1081,7 @@ public class EnemyAIMurasaki : EnemyControll
         {
           SetDirectionalInput(new Vector2(0, 1));
           {
-            CommonShotDicide();
+            if (CommonShotDicide()) break;
             if (mAtkRange.mIsSearch)
             {
               PhaceScendActionDicide();
