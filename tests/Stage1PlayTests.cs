@@ -1,0 +1,238 @@
+using System.Linq;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+// Stage 1's play jobs: each test starts the program, walks in from the title in tutorial mode
+// (the player stands at x -1.9 facing right, floor top y 0) and drives the keys a player would
+// press. Put() stands the player at a spot of the map, as a shortcut for the walk there.
+public class Stage1PlayTests : GameTest
+{
+    const string Start = "90\n1 Z\n150\n";
+
+    static Player P => GameManager.Ins.mPlayer;
+    static Vector2 Pos => P.transform.position;
+    static float Bar(string path) => GameObject.Find(path).GetComponent<UnityEngine.UI.Slider>().value;
+    static void Put(float x, float y = 0.2f) { P.transform.position = new Vector3(x, y); Keys("1\n"); }
+    static T One<T>() where T : Object => Object.FindObjectOfType<T>();
+
+    /// <summary>Life blocks still shown over the enemy (hpPos), or -1 once it is gone.</summary>
+    static int Hp(EnemyControll e)
+    {
+        if (e == null) return -1;
+        var hp = e.transform.Find("hpPos");
+        return Enumerable.Range(0, hp.childCount).Count(i => hp.GetChild(i).gameObject.activeSelf);
+    }
+
+    /// <summary>Runs frames until the condition holds (at most max frames).</summary>
+    static void Until(System.Func<bool> cond, int max = 600) { for (int i = 0; i < max && !cond(); i++) Keys("1\n"); }
+
+    /// <summary>The highest y the player reaches while the keys run, one frame at a time.</summary>
+    static float Peak(string key, int held, int frames)
+    {
+        float top = Pos.y;
+        for (int i = 0; i < frames; i++) { Keys(i < held ? "1 " + key + "\n" : "1\n"); top = Mathf.Max(top, Pos.y); }
+        return top;
+    }
+
+    [Fact]
+    public void RunJumpsSquatDashAndAirDash()
+    {
+        Play("stage1", Start + "30 RightArrow\n");
+        Assert.Equal(PlayerStateMachine.State.run, P.GetState());
+        Assert.InRange(Pos.x, -1.6f, -1.2f);
+
+        Keys("10\n");
+        float shortTop = Peak("Z", 1, 40), longTop = Peak("Z", 30, 60);
+        Assert.InRange(shortTop, 0.22f, 0.35f);
+        Assert.InRange(longTop, 0.85f, 1.05f);
+        Assert.True(P.mMove.IsGround());
+
+        Keys("10 DownArrow\n");
+        Assert.Equal(PlayerStateMachine.State.squat, P.GetState());
+        Keys("10\n1 Z\n1\n");
+        Assert.Equal(PlayerStateMachine.State.jump, P.GetState());
+
+        float x = Pos.x;
+        Keys("60\n1 LeftShift\n");
+        Assert.Equal(PlayerStateMachine.State.dash, P.GetState());
+        Keys("17\n");
+        Assert.InRange(Pos.x - x, 0.8f, 1.1f);
+
+        Keys("30\n10 Z\n1 LeftShift\n");
+        Assert.Equal(PlayerStateMachine.State.air_dash, P.GetState());
+        float y = Pos.y;
+        x = Pos.x;
+        Keys("17\n");
+        Assert.InRange(Pos.x - x, 0.8f, 1.1f);
+        Assert.Equal(y, Pos.y, 1);
+        // One air dash until the player lands.
+        Keys("1 LeftShift\n1\n");
+        Assert.NotEqual(PlayerStateMachine.State.air_dash, P.GetState());
+        Keys("60\n");
+        Assert.True(P.mMove.IsGround());
+    }
+
+    [Fact]
+    public void Controller2DStopsOnTheFloorAndAtTheWallAndDropsThroughTheOneWayPlatformOnDownJump()
+    {
+        Play("stage1", Start);
+        var c = P.mMove.controller;
+        Put(5.5f, 1.2f);
+        Keys("40\n");
+        Assert.True(c.collisions.below);
+        Assert.Equal(0.7f, Pos.y, 2);   // on the platform, top y 0.5
+
+        Keys("1 Z\n40\n");              // a jump lands on it again
+        Assert.Equal(0.7f, Pos.y, 2);
+        Keys("2 DownArrow Z\n40\n");
+        Assert.True(c.collisions.below);
+        Assert.Equal(0.2f, Pos.y, 2);   // on the floor below
+
+        Put(-3, 0.2f);
+        Keys("90 LeftArrow\n");
+        Assert.True(c.collisions.left);
+        Assert.Equal(-3.9f, Pos.x, 2);  // the left wall's face is at x -4
+        Keys("10 RightArrow\n");
+        Assert.False(c.collisions.left);
+    }
+
+    [Fact]
+    public void TheGroundComboHurtsTheEyeUntilItDiesAndDropsCoinsAndASoul()
+    {
+        Play("stage1", Start);
+        var eye = One<EnemyAIEye>();
+        Put(7.05f);
+        Keys("1 X\n20\n");
+        Assert.Equal(2, Hp(eye));
+        Assert.Equal(EnemyControll.State.Damage, eye.GetState());
+        Keys("1 X\n20\n");
+        Assert.Equal(1, Hp(eye));
+        Keys("1 X\n10\n");
+        Assert.True(eye.IsDeath());
+        Keys("20\n");
+        Assert.True(eye == null);
+        Assert.InRange(Object.FindObjectsOfType<MoneyObj>().Length, 5, 10);
+        Assert.Single(Object.FindObjectsOfType<SoulItem>());
+    }
+
+    [Fact]
+    public void TheAirComboTheUpAttackAndTheAirDownAttackHurtEnemies()
+    {
+        Play("stage1", Start);
+        var fly = One<EnemyAIFly>();
+        Put(8.7f);
+        Keys("16 Z\n1 X\n12\n1 X\n");
+        Assert.Equal(PlayerStateMachine.State.air_atk, P.GetState());
+        Keys("20\n");
+        Assert.True(fly.IsDeath());         // two air hits on the flyer
+        Assert.True(Pos.y > 0.7f);          // a hit holds the player up a moment
+        Keys("60\n");
+
+        var eye = One<EnemyAIEye>();
+        Put(7.1f);
+        Keys("1 UpArrow X\n");
+        Assert.Equal(PlayerStateMachine.State.up_atk, P.GetState());
+        Keys("20\n");
+        Assert.Equal(2, Hp(eye));
+        Keys("60\n");
+
+        Put(7.1f);
+        Keys("20 Z\n1 DownArrow X\n");
+        Assert.Equal(PlayerStateMachine.State.air_downAtk1, P.GetState());
+        Keys("10\n");
+        Assert.True(P.mMove.IsGround());
+        Assert.Equal(1, Hp(eye));
+    }
+
+    [Fact]
+    public void AShurikenCostsTwentySpAndHurtsTheEnemyItHits()
+    {
+        Play("stage1", Start);
+        var eye = One<EnemyAIEye>();
+        Put(6.3f);
+        Keys("1 C\n");
+        Assert.Equal(80, P.mSkill.GetCurent());
+        Assert.Equal(80, Bar("Canvas/header/SkillBar"));
+        Assert.NotNull(GameObject.Find("syurikenS(Clone)"));
+        Keys("30\n");
+        Assert.Equal(2, Hp(eye));
+        Assert.Null(GameObject.Find("syurikenS(Clone)"));
+        Keys("1 C\n1\n1 C\n1\n1 C\n1\n1 C\n1\n1 C\n1\n");
+        Assert.Equal(0, P.mSkill.GetCurent()); // four more throws, then none without SP
+    }
+
+    [Fact]
+    public void CoinsAndTheSoulFlyToThePlayerAndArePickedUp()
+    {
+        Play("stage1", Start);
+        Put(6.3f);
+        Keys("1 C\n40\n30 RightArrow\n1 X\n20\n1 X\n10\n");
+        Assert.True(One<EnemyAIEye>().IsDeath());
+        Keys("20\n");
+        int coins = Object.FindObjectsOfType<MoneyObj>().Length;
+        Keys("120\n");
+        Assert.Empty(Object.FindObjectsOfType<DeathPopItem>());
+        Assert.Equal(coins, P.GetParam().GetMoney());
+        Assert.Equal(coins.ToString(), GameObject.Find("Canvas/coin/coinText").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(90, P.mSkill.GetCurent());
+        Assert.Equal(90, Bar("Canvas/header/SkillBar"));
+    }
+
+    [Fact]
+    public void TheHealItemAndADroppedHeartEachGiveBackALife()
+    {
+        Play("stage1", Start);
+        Put(7.1f);
+        Keys("120\n");                      // the eye winds up and dashes into the player
+        Assert.Equal(4, P.GetLife());
+        Keys("1 V\n1\n");
+        Assert.Equal(5, P.GetLife());
+        Assert.Equal("2", GameObject.Find("Canvas/header/UI_attackitemFlame/itemNumber").GetComponent<UnityEngine.UI.Text>().text);
+
+        Keys("120\n");
+        Assert.Equal(4, P.GetLife());
+        // A kill drops a heart one time in four; this one is dropped the way EnemyControll.Death does.
+        Util.Instans(GameManager.Ins.mHealItemPref, new Vector3(10, 0.2f)).GetComponent<HealItem>().Setup();
+        Keys("60\n");
+        Assert.Empty(Object.FindObjectsOfType<HealItem>());
+        Assert.Equal(5, P.GetLife());
+    }
+
+    [Fact]
+    public void AHitCostsALifeAndADashIntoAnAttackCountersIt()
+    {
+        Play("stage1", Start);
+        var patrol = One<EnemyAILeftRight>();
+        Put(2.7f);
+        Until(() => P.GetLife() < 5);       // the patrol walks into the player
+        Assert.Equal(PlayerStateMachine.State.damage, P.GetState());
+        Keys("60\n");
+
+        Put(patrol.transform.position.x - 0.6f);
+        Keys("1 LeftShift\n");              // dodging: its touch is countered with a slash (3)
+        Until(() => P.GetState() == PlayerStateMachine.State.dash_atk, 20);
+        Assert.Equal(PlayerStateMachine.State.dash_atk, P.GetState());
+        Keys("20\n");
+        Assert.Equal(4, P.GetLife());
+        Assert.True(patrol.IsDeath());
+    }
+
+    [Fact]
+    public void AtNoLifeThePlayerDiesAndComesBackAtTheLastCheckpointWithTheEnemiesPutBack()
+    {
+        Play("stage1", Start + "130 RightArrow\n");  // past checkpoint 0 at x 0
+        Put(7.1f);
+        Keys("600\n");                      // the eye's dashes
+        Assert.True(P.IsDeath());
+        Assert.Equal(PlayerStateMachine.State.death, P.GetState());
+        Assert.NotEqual(7.5f, One<EnemyAIEye>().transform.position.x, 2);
+        Keys("120\n");
+        Assert.False(P.IsDeath());
+        Assert.Equal(5, P.GetLife());
+        Assert.Equal(0, Pos.x, 3);          // checkpoint 0
+        Assert.Equal(0.2f, Pos.y, 3);
+        Assert.Equal(new Vector3(7.5f, 0.125f), One<EnemyAIEye>().transform.position);
+        Assert.Equal(5, Object.FindObjectsOfType<EnemyControll>().Count(e => !(e is EnemyAIMurasaki)));
+    }
+}
