@@ -106,7 +106,7 @@ namespace GameHost
             Parts.Obj("shotPos", go.transform, -0.12f, 0.15f);
             var ai = Life(go.AddComponent<EnemyThrow>(), 3);
             ai.AtkWaitStateSecond = 1.5f;
-            ai.minThrowPowerX = 0.04f; ai.maxThrowPowerX = 0.06f;
+            ai.minThrowPowerX = 0.05f; ai.maxThrowPowerX = 0.06f;
             ai.minThrowPowerY = 0.08f; ai.maxThrowPowerY = 0.1f;
             ai.mBulletLife = 3;
             return ai;

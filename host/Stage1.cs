@@ -68,7 +68,7 @@ namespace GameHost
             Enemies.LeftRight(enemies.transform, 3, 0.125f);
             Enemies.Eye(enemies.transform, 7.5f, 0.125f);
             Enemies.Fly(enemies.transform, 9, 0.9f);
-            Enemies.Thrower(enemies.transform, 19.5f, 0.2f);
+            Enemies.Thrower(enemies.transform, 18.5f, 0.2f);
             Enemies.Turret(enemies.transform, 21.5f, 0.125f);
 
             var spikes = Parts.Obj("spikeTrap", map, 13.5f, 0.05f);

@@ -25,7 +25,7 @@ public class Stage1PlayTests : GameTest
     }
 
     /// <summary>Runs frames until the condition holds (at most max frames).</summary>
-    static void Until(System.Func<bool> cond, int max = 600) { for (int i = 0; i < max && !cond(); i++) Keys("1\n"); }
+    static void Until(System.Func<bool> cond, int max = 600, string keys = "") { for (int i = 0; i < max && !cond(); i++) Keys("1 " + keys + "\n"); }
 
     /// <summary>The highest y the player reaches while the keys run, one frame at a time.</summary>
     static float Peak(string key, int held, int frames)
@@ -234,5 +234,166 @@ public class Stage1PlayTests : GameTest
         Assert.Equal(0.2f, Pos.y, 3);
         Assert.Equal(new Vector3(7.5f, 0.125f), One<EnemyAIEye>().transform.position);
         Assert.Equal(5, Object.FindObjectsOfType<EnemyControll>().Count(e => !(e is EnemyAIMurasaki)));
+    }
+
+    [Fact]
+    public void TheFlyerSeesThePlayerAndItsNeedleCostsALife()
+    {
+        Play("stage1", Start);
+        var fly = One<EnemyAIFly>();
+        Put(10);
+        Keys("5\n");
+        Assert.Equal(EnemyControll.State.Find, fly.GetState());
+        Until(() => One<EnemyBullet>() != null, 180);
+        Assert.Equal(5, P.GetLife());
+        Until(() => One<EnemyBullet>() == null, 120);
+        Assert.Equal(4, P.GetLife());
+    }
+
+    [Fact]
+    public void TheThrowerSeesThePlayerThrowsAScytheThatCostsALifeAndDiesToACombo()
+    {
+        Play("stage1", Start);
+        var thrower = One<EnemyThrow>();
+        Put(17.2f);
+        Keys("5\n");
+        Assert.Equal(EnemyControll.State.Find, thrower.GetState());
+        Until(() => One<EnemyBulletCustom>() != null, 180);
+        Until(() => One<EnemyBulletCustom>() == null, 120);
+        Assert.Equal(4, P.GetLife());
+
+        Keys("60\n");
+        Put(18.15f);
+        Keys("1 RightArrow\n1 X\n20\n1 X\n20\n1 X\n30\n");
+        Assert.True(thrower == null);
+    }
+
+    [Fact]
+    public void TheTurretShootsAtThePlayerInSightAndDiesToACombo()
+    {
+        Play("stage1", Start);
+        var turret = One<EnemyTurret>();
+        Put(20.5f);
+        Until(() => One<EnemyBullet>() != null, 240);
+        Until(() => One<EnemyBullet>() == null, 120);
+        Assert.Equal(4, P.GetLife());
+
+        Keys("60\n");
+        Put(21.15f);
+        Keys("1 RightArrow\n1 X\n20\n1 X\n20\n1 X\n30\n");
+        Assert.True(turret == null);
+    }
+
+    [Fact]
+    public void TheRestAreaRefillsLifeSpAndItemsAndItsShopRefusesWithoutMoneyAndSavesOnClose()
+    {
+        Play("stage1", Start);
+        Put(7.1f);
+        Until(() => P.GetLife() < 5);
+        Keys("60\n1 V\n1\n");
+        Until(() => P.GetLife() < 5);
+        Keys("60\n1 C\n1\n");
+        Assert.Equal(80, P.mSkill.GetCurent());
+
+        Put(15.4f);
+        Keys("20 RightArrow\n10\n");
+        Assert.Equal(5, P.GetLife());
+        Assert.Equal(100, P.mSkill.GetCurent());
+        Assert.Equal("3", GameObject.Find("Canvas/header/UI_attackitemFlame/itemNumber").GetComponent<UnityEngine.UI.Text>().text);
+
+        Keys("2 UpArrow\n5\n");
+        Assert.NotNull(GameObject.Find("Canvas/StatusUpPanel"));
+        Assert.Equal(Player.InputMode.UI, P.mInputMode);
+        Keys("1 Z\n5\n");                   // HP up costs 100
+        Assert.Equal(0, P.GetParam().GetLevel(PlayerParameter.Type.Hp));
+        Assert.Contains("sound: se" + (int)SoundManager.SE_Type.BuBu, Out.ToString());
+        Assert.False(ES3.KeyExists("Slot1"));
+        Keys("2 UpArrow\n5\n");
+        Assert.Null(GameObject.Find("Canvas/StatusUpPanel"));
+        Assert.Equal(Player.InputMode.Move, P.mInputMode);
+        Assert.Equal(1, ES3.Load<SaveManager.SaveInfo>("Slot1").CheckPoint);
+    }
+
+    [Fact]
+    public void TheShopSellsHpSpAndAStrongerShurikenForMoneyAndTheSaveKeepsThem()
+    {
+        ES3.Save("Slot1", new SaveManager.SaveInfo { StageNo = 1, CheckPoint = 1, Money = 1000 });
+        Play("stage1", "90\n1 Z\n5\n1 Z\n200\n");  // the slot resumes at checkpoint 1, by the rest area
+        Assert.Equal(16.6f, Pos.x, 2);
+        Keys("20 LeftArrow\n10\n2 UpArrow\n5\n");
+        Keys("1 Z\n5\n");
+        Assert.Equal(900, P.GetParam().GetMoney());
+        Assert.Equal(6, P.GetLife());
+        Assert.Equal("200", GameObject.Find("Canvas/StatusUpPanel/root/hpUp/coinValue").GetComponent<UnityEngine.UI.Text>().text);
+        Keys("1 RightArrow\n1\n1 Z\n5\n");
+        Assert.Equal(800, P.GetParam().GetMoney());
+        Assert.Equal(1, P.GetParam().GetLevel(PlayerParameter.Type.Sp));
+        Keys("1 RightArrow\n1\n1 Z\n5\n");
+        Assert.Equal(500, P.GetParam().GetMoney());
+        Assert.Equal(1, P.GetParam().GetLevel(PlayerParameter.Type.Syuriken));
+        Keys("2 UpArrow\n5\n1 C\n5\n");     // closed: saved; the throw is now the medium shuriken
+        Assert.NotNull(GameObject.Find("syurikenM(Clone)"));
+        var save = ES3.Load<SaveManager.SaveInfo>("Slot1");
+        Assert.Equal(new[] { 500, 1, 1, 1 }, new[] { save.Money, save.HPLevel, save.SPLevel, save.SyurikenLevel });
+    }
+
+    [Fact]
+    public void TheSpikesAndThePitEachCostALifeAndThePitPutsThePlayerBackBeforeIt()
+    {
+        Play("stage1", Start);
+        var spikes = One<SpikeTrap>().GetComponent<Animator>();
+        Until(() => spikes.GetCurrentAnimatorStateInfo(0).IsName("action"), 120);
+        Assert.True(spikes.GetCurrentAnimatorStateInfo(0).IsName("action"));
+        Put(12.9f);
+        Keys("30 RightArrow\n");
+        Assert.Equal(4, P.GetLife());
+
+        Keys("60\n");
+        Put(10.6f);
+        Keys("60 RightArrow\n");
+        Assert.Equal(3, P.GetLife());
+        Assert.InRange(Pos.x, 10.2f, 11);   // back at the pit's RestartPos (x 10.3)
+        Assert.True(Pos.y > 0);
+    }
+
+    [Fact]
+    public void TheGatekeeperTalksFightsDiesOpensTheGateAndTheGateLeadsToStage2()
+    {
+        Play("stage1", Start);
+        var area = One<BossAreaManager>();
+        var boss = One<EnemyAIMurasaki>();
+        Put(22.5f);
+        Keys("150 RightArrow\n");
+        Assert.Equal(BossAreaManager.State.Convasetion, area.mState);
+        Assert.Equal(2, ES3.Load<SaveManager.SaveInfo>("Slot1").CheckPoint);
+        Assert.Equal("サクラ「ここから先へは通さぬ」", TextOf("Canvas/Conversation/window/text"));
+        Assert.Equal(Player.InputMode.UI, P.mInputMode);
+        Keys("1 Z\n5\n1 Z\n5\n1 Z\n5\n1 Z\n5\n");
+        Assert.Null(GameObject.Find("Canvas/Conversation/window"));
+        Keys("30\n");
+        Assert.Equal(BossAreaManager.State.Fight, area.mState);
+        var hpBar = GameObject.Find("Canvas/UI_BossHPBar").GetComponent<UnityEngine.UI.Slider>();
+        Assert.Equal(1, hpBar.value);       // full
+
+        for (int i = 0; i < 40 && !boss.IsDeath(); i++) Keys("1 X\n12\n1 X\n12\n1 X\n30\n1 V\n15 RightArrow\n");
+        Assert.True(boss.IsDeath());
+        Assert.False(P.IsDeath());
+        Assert.True(hpBar.value <= 0);
+        Assert.True(Time.timeScale < 1);    // the kill fade's slow motion
+        Until(() => area.mState == BossAreaManager.State.ConvasetionEnd, 300);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("サクラ「見事だ……先へ進むがよい」", TextOf("Canvas/Conversation/window/text"));
+        Assert.Null(GameObject.Find("Canvas/UI_BossHPBar"));
+        Keys("5\n1 Z\n5\n1 Z\n5\n1 Z\n5\n1 Z\n5\n40\n");
+        Assert.Equal(BossAreaManager.State.End, area.mState);
+        Assert.True(GameObject.Find("BossArea/bossGate").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("open"));
+        Steamworks.SteamUserStats.GetAchievement("ACH_0", out bool done);
+        Assert.True(done);
+
+        var gate = One<st1Gate>();
+        Until(() => gate.IsEnter, 400, "RightArrow");
+        Assert.True(gate.IsEnter);
+        Keys("150\n");
+        Assert.Matches("scene: stage2|Scene 'stage2' couldn't be loaded", Out.ToString());
     }
 }
