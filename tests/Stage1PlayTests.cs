@@ -396,4 +396,42 @@ public class Stage1PlayTests : GameTest
         Keys("150\n");
         Assert.Matches("scene: stage2|Scene 'stage2' couldn't be loaded", Out.ToString());
     }
+
+    /// <summary>Walks into the boss area from checkpoint 2 and talks through the opening lines.</summary>
+    static void EnterBossFight()
+    {
+        Put(22.5f);
+        Keys("150 RightArrow\n1 Z\n5\n1 Z\n5\n1 Z\n5\n1 Z\n5\n30\n");
+        Assert.Equal(BossAreaManager.State.Fight, One<BossAreaManager>().mState);
+    }
+
+    [Fact]
+    public void TheGatekeeperStopsToShootWhenItDecidesOnAShot()
+    {
+        Play("stage1", Start);
+        EnterBossFight();
+        var boss = One<EnemyAIMurasaki>();
+        Until(() => GameObject.Find("needle(Clone)") != null, 480);
+        Assert.NotNull(GameObject.Find("needle(Clone)"));
+        Assert.Equal(EnemyControll.State.Atk, boss.GetState());
+        Assert.True(boss.transform.position.x > Pos.x + 1);
+    }
+
+    [Fact]
+    public void DyingInTheBossFightRestartsItFromCheckpoint2()
+    {
+        Play("stage1", Start);
+        EnterBossFight();
+        var boss = One<EnemyAIMurasaki>();
+        P.SetLife(1);
+        Until(() => P.IsDeath(), 1200);
+        Keys("150\n");
+        Assert.Equal(23, Pos.x, 2);
+        Assert.Equal(BossAreaManager.State.Wait, One<BossAreaManager>().mState);
+        Assert.Equal(new Vector2(30, 0.25f), (Vector2)boss.transform.position);
+        Assert.Equal(EnemyControll.State.Wait, boss.GetState());
+        Assert.Null(GameObject.Find("Canvas/UI_BossHPBar"));
+        Keys("150 RightArrow\n");
+        Assert.Equal(BossAreaManager.State.Convasetion, One<BossAreaManager>().mState);
+    }
 }
