@@ -40,7 +40,6 @@ namespace GameHost
         static BoxCollider2D Hitbox(string name, GameObject enemy, float w, float h, float ox)
         {
             var go = Parts.Obj(name, enemy.transform);
-            go.layer = enemy.layer;
             go.AddComponent<enemyAtkCol>();
             return Parts.Box(go, w, h, true, ox, 0);
         }
@@ -55,11 +54,11 @@ namespace GameHost
             return ai;
         }
 
-        /// <summary>A player sensor: searchCol (sight) or atkRange (reach), a trigger box in front.</summary>
-        public static EnemySearch Search(GameObject enemy, string name, float w, float h, float ox = 0, float oy = 0)
+        /// <summary>A player sensor around the enemy: searchCol (sight) or atkRange (reach).</summary>
+        public static EnemySearch Search(GameObject enemy, string name, float w, float h)
         {
             var go = Parts.Obj(name, enemy.transform);
-            Parts.Box(go, w, h, true, ox, oy);
+            Parts.Box(go, w, h, true);
             return go.AddComponent<EnemySearch>();
         }
 
@@ -82,8 +81,7 @@ namespace GameHost
             var go = Body("EnemyEye", parent, x, y, 0.25f, 0.25f, "Eye", false);
             Search(go, "searchCol", 3, 0.8f);
             Search(go, "atkRange", 1.2f, 0.4f);
-            var ai = Life(go.AddComponent<EnemyAIEye>(), 3);
-            return ai;
+            return Life(go.AddComponent<EnemyAIEye>(), 3);
         }
 
         /// <summary>Hovers and shoots needles at the player from shotPos.</summary>
