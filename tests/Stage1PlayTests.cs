@@ -237,7 +237,7 @@ public class Stage1PlayTests : GameTest
     }
 
     [Fact]
-    public void TheFlyerSeesThePlayerAndItsNeedleCostsALife()
+    public void TheFlyerSeesThePlayerAndItsNeedleCostsALifeUnlessADashAbsorbsIt()
     {
         Play("stage1", Start);
         var fly = One<EnemyAIFly>();
@@ -248,6 +248,14 @@ public class Stage1PlayTests : GameTest
         Assert.Equal(5, P.GetLife());
         Until(() => One<EnemyBullet>() == null, 120);
         Assert.Equal(4, P.GetLife());
+
+        // Dashing into a needle as it arrives absorbs it for 20 SP.
+        Keys("60\n1 C\n1\n1 LeftArrow\n");
+        Assert.Equal(80, P.mSkill.GetCurent());
+        Until(() => One<EnemyBullet>() != null && Vector2.Distance(One<EnemyBullet>().transform.position, Pos) < 0.3f, 300);
+        Keys("1 LeftShift\n30\n");
+        Assert.Equal(4, P.GetLife());
+        Assert.Equal(100, P.mSkill.GetCurent());
     }
 
     [Fact]
@@ -292,7 +300,7 @@ public class Stage1PlayTests : GameTest
         Until(() => P.GetLife() < 5);
         Keys("60\n1 V\n1\n");
         Until(() => P.GetLife() < 5);
-        Keys("60\n1 C\n1\n");
+        Keys("60\n1 C\n1\n1 LeftArrow\n");
         Assert.Equal(80, P.mSkill.GetCurent());
 
         Put(15.4f);
