@@ -295,6 +295,35 @@ namespace GameHost
             return om;
         }
 
+        /// <summary>The title's canvas: the Title menu with its save-slot and language menus.</summary>
+        public static GameObject TitleCanvas(OptionManager options)
+        {
+            var titleCanvas = Ui("CanvasTitle", null);
+            titleCanvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
+            var t = Menu("Title", titleCanvas.transform, 4);
+            var title = t.root.AddComponent<Title>();
+            title.mCursol = t.cursor;
+            title.mCursolPosObj = t.pos;
+            title.mTextObj = t.text;
+            title.mBG = t.bg;
+            title.mOptionManager = options;
+            var s = Menu("SaveMenu", titleCanvas.transform, 5);
+            var save = s.root.AddComponent<SaveUITop>();
+            save.mCursol = s.cursor;
+            save.mCursolPosObj = s.pos;
+            save.mTextObj = s.text;
+            save.mBG = s.bg;
+            title.mSaveMenu = save;
+            var l = Menu("LanguageMenu", titleCanvas.transform, 4);
+            var lang = l.root.AddComponent<LanguageOption>();
+            lang.mCursol = l.cursor;
+            lang.mCursolPosObj = l.pos;
+            lang.mTextObj = l.text;
+            lang.mBG = l.bg;
+            title.mLanguageOption = lang;
+            return titleCanvas;
+        }
+
         /// <summary>The in-game menu the Option key opens, with its own option screen.</summary>
         public static GameOptionTopMenu GameMenu(Transform parent, OptionManager options)
         {

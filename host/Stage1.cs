@@ -17,29 +17,7 @@ namespace GameHost
             var options = Parts.Options(canvas.transform);
             Parts.GameMenu(canvas.transform, options);
 
-            var titleCanvas = Parts.Ui("CanvasTitle", null);
-            titleCanvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
-            var t = Parts.Menu("Title", titleCanvas.transform, 4);
-            var title = t.root.AddComponent<Title>();
-            title.mCursol = t.cursor;
-            title.mCursolPosObj = t.pos;
-            title.mTextObj = t.text;
-            title.mBG = t.bg;
-            title.mOptionManager = options;
-            var s = Parts.Menu("SaveMenu", titleCanvas.transform, 5);
-            var save = s.root.AddComponent<SaveUITop>();
-            save.mCursol = s.cursor;
-            save.mCursolPosObj = s.pos;
-            save.mTextObj = s.text;
-            save.mBG = s.bg;
-            title.mSaveMenu = save;
-            var l = Parts.Menu("LanguageMenu", titleCanvas.transform, 4);
-            var lang = l.root.AddComponent<LanguageOption>();
-            lang.mCursol = l.cursor;
-            lang.mCursolPosObj = l.pos;
-            lang.mTextObj = l.text;
-            lang.mBG = l.bg;
-            title.mLanguageOption = lang;
+            var titleCanvas = Parts.TitleCanvas(options);
 
             var stage = Parts.Add<Stage1Manager>("Stage1Manager", null);
             stage.mStageNo = 1;
