@@ -5,6 +5,8 @@ using Com.LuisPedroFonseca.ProCamera2D;
 using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
+using UnityEngine.Rendering;
+using UnityEngine.Rendering.Universal;
 using UnityEngine.UI;
 
 namespace GameHost
@@ -198,6 +200,52 @@ namespace GameHost
             unit.mHealIcon = Obj("healIcon", unit.transform);
             player.mShotUnit = unit.gameObject;
             return player;
+        }
+
+        // ---- stage pieces ----
+        /// <summary>A checkpoint (PlayerReStartPos) whose first child is the fire lit on touch.</summary>
+        public static GameObject CheckPoint(Transform parent, int no, float x, float y)
+        {
+            var go = Obj("checkPoint" + no, parent, x, y);
+            Box(go, 0.3f, 0.6f, true);
+            go.AddComponent<PlayerReStartPos>().mNo = no;
+            Obj("fire", go.transform).AddComponent<SpriteRenderer>();
+            return go;
+        }
+
+        /// <summary>A rest area that saves into checkpoint no; the up-key prompt fades in on entry.</summary>
+        public static restArea RestArea(Transform parent, int no, float x, float y)
+        {
+            var rest = Add<restArea>("restArea" + no, parent, x, y);
+            Box(rest.gameObject, 0.6f, 0.6f, true);
+            rest.mNo = no;
+            rest.mUpIcon = Add<SpriteRenderer>("upIcon", rest.transform, 0, 0.5f);
+            rest.mUpKey = Add<SpriteRenderer>("upKey", rest.transform, 0, 0.7f);
+            rest.mUpIcon.color = rest.mUpKey.color = new Color(1, 1, 1, 0);
+            return rest;
+        }
+
+        /// <summary>The boss kill's slow motion and post effect, on a volume with both overrides.</summary>
+        public static BossKillFade BossKillFade(Transform parent)
+        {
+            var go = Obj("BossKillFade", parent);
+            var volume = go.AddComponent<Volume>();
+            volume.profile.Add<ColorAdjustments>();
+            volume.profile.Add<DepthOfField>();
+            var fade = go.AddComponent<BossKillFade>();
+            fade.postVolume = volume;
+            return fade;
+        }
+
+        /// <summary>The boss conversations' window and text (ConvasetionManager).</summary>
+        public static ConvasetionManager Conversation(Transform canvas)
+        {
+            var go = Ui("Conversation", canvas);
+            var cm = go.AddComponent<ConvasetionManager>();
+            cm.mWindow = Ui("window", go.transform);
+            cm.mWindow.AddComponent<Image>();
+            cm.mText = Label("text", cm.mWindow.transform);
+            return cm;
         }
 
         // ---- the UI ----

@@ -10,7 +10,10 @@ namespace GameHost
         public static void Register()
         {
             Prefabs.Register();
+            BossPrefabs.Register();
             SceneManager.RegisterScene("stage1", Stage1.Build);
+            SceneManager.RegisterScene("stage2", Stage2.Build);
+            SceneManager.RegisterScene("stage3", Stage3.Build);
         }
     }
 }

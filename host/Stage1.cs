@@ -30,16 +30,7 @@ namespace GameHost
 
             var map = Parts.Obj("Map", null);
             Parts.Block("floor", map.transform, 10, -0.5f, 40, 1);
-            stage.mChackPoints = new[] { CheckPoint(map.transform, 0, 0, 0.2f) };
-        }
-
-        static GameObject CheckPoint(Transform parent, int no, float x, float y)
-        {
-            var go = Parts.Obj("checkPoint" + no, parent, x, y);
-            Parts.Box(go, 0.3f, 0.6f, true);
-            go.AddComponent<PlayerReStartPos>().mNo = no;
-            Parts.Obj("fire", go.transform).AddComponent<SpriteRenderer>();
-            return go;
+            stage.mChackPoints = new[] { Parts.CheckPoint(map.transform, 0, 0, 0.2f) };
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for Unity's Animator. A controller is plain text data (src/Resources/Anim/*.txt), one
 // line each:
 //   state NAME LENGTH [loop | next STATE]        the first state is the entry state
-//   event STATE TIME METHOD [ARG]                sent to the object's scripts like SendMessage
+//   event STATE TIME METHOD [ARG]                sent to the object's scripts like SendMessage; an ARG
+//                                                @PATH is an object reference: the child Transform at PATH
 //   switch STATE FROM TO CHILD                   child's collider (else the child) on in [FROM, TO)
 //   go FROM|* TO COND...                         COND: trigger:NAME, NAME=true|false, NAME>V, NAME<V, NAME==V
 // It does no rendering.
@@ -182,7 +183,7 @@ namespace UnityEngine
             while (mFired < events.Count && events[mFired].time <= mTime + 1e-5f && mState == state)
             {
                 var e = events[mFired++];
-                Frame.Send(gameObject, e.method, e.arg);
+                Frame.Send(gameObject, e.method, e.arg != null && e.arg.StartsWith("@") ? transform.Find(e.arg.Substring(1)) : (object)e.arg);
             }
         }
 
