@@ -14,6 +14,9 @@ namespace GameHost
             SceneManager.RegisterScene("stage1", Stage1.Build);
             SceneManager.RegisterScene("stage2", Stage2.Build);
             SceneManager.RegisterScene("stage3", Stage3.Build);
+            SceneManager.RegisterScene("stage4", Stage4.Build);
+            SceneManager.RegisterScene("ending", Ending.Build);
+            SceneManager.RegisterScene("title", TitleScene.Build);
         }
     }
 }

@@ -8,7 +8,8 @@ namespace GameHost
     public static class Stage2
     {
         /// <summary>The player, the managers, the play canvas with its menus and the stage manager
-        /// with its startPos: the same in stages 2, 3 and 4.</summary>
+        /// with its startPos: the same in stages 2, 3 and 4. The player is made at startPos, away
+        /// from the checkpoints: touching one saves, before the stage has read the save it loads.</summary>
         public static Stage2Manager Stage(int no, float x, float y)
         {
             var player = Parts.MakePlayer(x, y);
@@ -42,7 +43,7 @@ namespace GameHost
 
         public static void Build()
         {
-            var stage = Stage(2, 0, 0.2f);
+            var stage = Stage(2, -1, 0.2f);
             var map = Parts.Obj("Map", null);
             Parts.Block("floor", map.transform, 3.5f, -0.5f, 18, 1);
             Parts.Block("wallLeft", map.transform, -5.6f, 1.5f, 0.2f, 4);

@@ -9,7 +9,7 @@ namespace GameHost
     {
         public static void Build()
         {
-            var stage = Stage2.Stage(3, 0, 0.2f);
+            var stage = Stage2.Stage(3, -1, 0.2f);
             var map = Parts.Obj("Map", null);
             Parts.Block("floor", map.transform, 10, -0.5f, 24, 1);
             Parts.Block("wallLeft", map.transform, -1.9f, 1.5f, 0.2f, 4);

@@ -207,7 +207,8 @@ public class GameManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (FadePanel.Ins.IsFadeInEnd())
+        // Only a fade asked for through SceneFadeChange loads a scene; st2End fades on its own.
+        if (FadePanel.Ins.IsFadeInEnd() && nextSceneName != null)
         {
             SceneManager.LoadScene(nextSceneName);
             FadePanel.Ins.FadeOut();

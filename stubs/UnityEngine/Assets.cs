@@ -135,7 +135,7 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string name) => LoadScene(name, LoadSceneMode.Single);
         public static void LoadScene(string name, LoadSceneMode mode)
         {
-            if (!sBuilders.ContainsKey(name)) { Debug.LogError("Scene '" + name + "' couldn't be loaded."); return; }
+            if (name == null || !sBuilders.ContainsKey(name)) { Debug.LogError("Scene '" + name + "' couldn't be loaded."); return; }
             Frame.sPendingScene = name;
         }
 
