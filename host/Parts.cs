@@ -231,7 +231,7 @@ namespace GameHost
             var go = Obj("BossKillFade", parent);
             var volume = go.AddComponent<Volume>();
             volume.profile.Add<ColorAdjustments>();
-            volume.profile.Add<DepthOfField>();
+            volume.profile.Add<DepthOfField>().active = false;
             var fade = go.AddComponent<BossKillFade>();
             fade.postVolume = volume;
             return fade;

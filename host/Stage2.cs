@@ -85,7 +85,7 @@ namespace GameHost
         {
             var boss = BossPrefabs.Body<Enemyst2Boss>("St2Boss", room, 1.7f, 0.6f, 0.6f, 1.2f, "St2Boss", 1, 1.6f);
             boss.gameObject.AddComponent<St2BossBody>();
-            boss.mSetLife = 30;
+            boss.mSetLife = 20;
             var t = boss.transform;
             t.Find("shotPos").localPosition = new Vector3(-3.5f, 0.2f, 0);
             var press = t.Find("atkCol").GetComponent<BoxCollider2D>();

@@ -59,7 +59,7 @@ namespace GameHost
         {
             var boss = BossPrefabs.Body<EnemySt2SuperArmor>("St3Boss", room, 2, 0.3f, 0.4f, 0.6f, "St2SuperArmor", 12, 0.8f);
             Parts.Obj("arm", boss.transform).AddComponent<SpriteRenderer>();
-            boss.mSetLife = 30;
+            boss.mSetLife = 20;
             boss.mMoveSpeed = 0.8f;
             boss.ATK_TIME = 1;
             boss.mPressPos = Parts.Obj("pressPos", room, 0, 0);

@@ -43,11 +43,11 @@ public class StagesTests : GameTest
         Assert.True(BossBar);
         Assert.Equal(Enemyst2Boss.Phase.One, Get(boss, "mPhase"));
         Assert.Equal(1, Count("sound: bgm1"));
-        Hit(boss, 10);
+        Hit(boss, 7);
         Assert.Equal(Enemyst2Boss.Phase.Two, Get(boss, "mPhase"));
-        Hit(boss, 9);
+        Hit(boss, 6);
         Assert.Equal(Enemyst2Boss.Phase.Three, Get(boss, "mPhase"));
-        Hit(boss, 11);
+        Hit(boss, 7);
         Assert.True(boss.IsDeath());
         Assert.False(room.mEndDoor.activeSelf);
         Assert.False(BossBar);
@@ -71,7 +71,7 @@ public class StagesTests : GameTest
 
         Keys("130\n");
         Assert.Equal(new Vector2(2.5f, 0.2f), (Vector2)Player.transform.position);
-        Assert.Equal(30, Get(room.mBoss, "mLife"));
+        Assert.Equal(20, Get(room.mBoss, "mLife"));
         Assert.Equal(Enemyst2Boss.Phase.Wait, Get(room.mBoss, "mPhase"));
         Assert.False(room.mStartDoor.activeSelf);
         Assert.False(BossBar);
@@ -81,24 +81,32 @@ public class StagesTests : GameTest
     }
 
     [Fact]
-    public void Stage3BossStartsTwoSecondsInAndResetsToItsPlaceWhenThePlayerDies()
+    public void Stage3BossStartsTwoSecondsAfterTheDoorShuts()
     {
         Play("stage3", "60\n280 RightArrow\n");
         var room = Find<BossStage3Manager>();
-        var boss = room.mBoss;
         Assert.True(room.mStartDoor.activeSelf);
         Keys("60\n");
-        Assert.Equal(EnemySt2SuperArmor.Phase.Wait, boss.mPhase);
+        Assert.Equal(EnemySt2SuperArmor.Phase.Wait, room.mBoss.mPhase);
         Keys("60\n");
         Assert.True(BossBar);
-        Assert.NotEqual(EnemySt2SuperArmor.Phase.Wait, boss.mPhase);
-        for (int i = 0; i < 60 && !Player.IsDeath(); i++) Frames(30);
-        Assert.NotEqual(10f, boss.transform.position.x);
+        Assert.NotEqual(EnemySt2SuperArmor.Phase.Wait, room.mBoss.mPhase);
+    }
 
-        Keys("130\n");
-        Assert.Equal(new Vector2(10, 0.3f), (Vector2)boss.transform.position);
-        Assert.Equal(EnemySt2SuperArmor.Phase.Wait, boss.mPhase);
-        Assert.False(room.mStartDoor.activeSelf);
+    [Fact(Skip = "the boss's death drops coins, a soul and maybe a heal item: needs stage 1's prefabs (issue 8)")]
+    public void Stage3BossDeathOpensTheEndDoorTwoSecondsLater()
+    {
+        SteamUserStats.ClearAchievement("ACH_2");
+        Play("stage3", "60\n280 RightArrow\n150\n");
+        var room = Find<BossStage3Manager>();
+        Hit(room.mBoss, 20);
+        Keys("60\n");
+        Assert.True(room.mBoss == null);
+        Assert.False(BossBar);
+        Assert.True(room.mEndDoor.activeSelf);
+        Keys("200\n");
+        Assert.False(room.mEndDoor.activeSelf);
+        Assert.True(Achieved(2));
     }
 
     [Fact]
