@@ -100,7 +100,6 @@ namespace GameHost
             boss.mPrefLightning = Resources.Load<GameObject>("Pref/boss/St2Lightning");
             boss.mHorizonLightning = Resources.Load<GameObject>("Pref/boss/St2HorizonLightning");
             boss.mBossKillFade = fade;
-            boss.mStartPos = Parts.Obj("bossStartPos", room, 1.7f, 0.6f);
             return boss;
         }
     }

@@ -47,8 +47,7 @@ namespace GameHost
             manager.mEndDoor = Stage2.Door("endDoor", room.transform, 3);
             manager.mStartPos = Parts.Obj("bossStartPos", room.transform, 2, 0.3f);
             manager.mPoper = Parts.Add<EnemyPoper>("EnemyPoper", room.transform, 0, 1.5f);
-            manager.mBossKillFade = Parts.BossKillFade(room.transform);
-            var boss = Boss(room.transform, manager.mBossKillFade);
+            var boss = Boss(room.transform, Parts.BossKillFade(room.transform));
             manager.mBossObj = boss.gameObject;
             Stage2.Timeline(room.transform, -2.4f, new[] { room }, new[] { "BattleStart" });
         }
@@ -64,7 +63,6 @@ namespace GameHost
             boss.ATK_TIME = 1;
             boss.mPressPos = Parts.Obj("pressPos", room, 0, 0);
             boss.mAfterImage = Resources.Load<GameObject>("Pref/boss/St3AfterImage");
-            boss.mSpriteRender = boss.GetComponent<SpriteRenderer>();
             boss.mBossKillFade = fade;
             return boss;
         }
