@@ -4,8 +4,6 @@
 // searchCol, atkRange, shotPos). x and y are local to the parent; an enemy stands with its feet
 // at y - h/2. A positive x scale faces left, as the player does, so "front" is at negative local x.
 using UnityEngine;
-using UnityEngine.Rendering;
-using UnityEngine.Rendering.Universal;
 
 namespace GameHost
 {
@@ -55,9 +53,9 @@ namespace GameHost
         }
 
         /// <summary>A player sensor around the enemy: searchCol (sight) or atkRange (reach).</summary>
-        public static EnemySearch Search(GameObject enemy, string name, float w, float h)
+        public static EnemySearch Search(GameObject enemy, string name, float w, float h, float x = 0)
         {
-            var go = Parts.Obj(name, enemy.transform);
+            var go = Parts.Obj(name, enemy.transform, x);
             Parts.Box(go, w, h, true);
             return go.AddComponent<EnemySearch>();
         }
@@ -154,12 +152,7 @@ namespace GameHost
             boss.mBunshin = Resources.Load<GameObject>("Inspector/MurasakiBunshin");
             boss.mStrongSlashsPref = new[] { Resources.Load<GameObject>("Inspector/StrongSlash"), Resources.Load<GameObject>("Inspector/StrongSlash") };
 
-            var fade = Parts.Obj("BossKillFade", parent);
-            var volume = fade.AddComponent<Volume>();
-            volume.profile.Add<ColorAdjustments>();
-            volume.profile.Add<DepthOfField>().active = false;
-            boss.mBossKillFade = fade.AddComponent<BossKillFade>();
-            boss.mBossKillFade.postVolume = volume;
+            boss.mBossKillFade = Parts.BossKillFade(parent);
             return boss;
         }
 

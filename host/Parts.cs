@@ -5,6 +5,8 @@ using Com.LuisPedroFonseca.ProCamera2D;
 using TMPro;
 using UnityEngine;
 using UnityEngine.InputSystem;
+using UnityEngine.Rendering;
+using UnityEngine.Rendering.Universal;
 using UnityEngine.UI;
 
 namespace GameHost
@@ -200,6 +202,52 @@ namespace GameHost
             return player;
         }
 
+        // ---- stage pieces ----
+        /// <summary>A checkpoint (PlayerReStartPos) whose first child is the fire lit on touch.</summary>
+        public static GameObject CheckPoint(Transform parent, int no, float x, float y)
+        {
+            var go = Obj("checkPoint" + no, parent, x, y);
+            Box(go, 0.3f, 0.6f, true);
+            go.AddComponent<PlayerReStartPos>().mNo = no;
+            Obj("fire", go.transform).AddComponent<SpriteRenderer>();
+            return go;
+        }
+
+        /// <summary>A rest area that saves into checkpoint no; the up-key prompt fades in on entry.</summary>
+        public static restArea RestArea(Transform parent, int no, float x, float y)
+        {
+            var rest = Add<restArea>("restArea" + no, parent, x, y);
+            Box(rest.gameObject, 0.6f, 0.6f, true);
+            rest.mNo = no;
+            rest.mUpIcon = Add<SpriteRenderer>("upIcon", rest.transform, 0, 0.5f);
+            rest.mUpKey = Add<SpriteRenderer>("upKey", rest.transform, 0, 0.7f);
+            rest.mUpIcon.color = rest.mUpKey.color = new Color(1, 1, 1, 0);
+            return rest;
+        }
+
+        /// <summary>The boss kill's slow motion and post effect, on a volume with both overrides.</summary>
+        public static BossKillFade BossKillFade(Transform parent)
+        {
+            var go = Obj("BossKillFade", parent);
+            var volume = go.AddComponent<Volume>();
+            volume.profile.Add<ColorAdjustments>();
+            volume.profile.Add<DepthOfField>().active = false;
+            var fade = go.AddComponent<BossKillFade>();
+            fade.postVolume = volume;
+            return fade;
+        }
+
+        /// <summary>The boss conversations' window and text (ConvasetionManager).</summary>
+        public static ConvasetionManager Conversation(Transform canvas)
+        {
+            var go = Ui("Conversation", canvas);
+            var cm = go.AddComponent<ConvasetionManager>();
+            cm.mWindow = Ui("window", go.transform);
+            cm.mWindow.AddComponent<Image>();
+            cm.mText = Label("text", cm.mWindow.transform);
+            return cm;
+        }
+
         // ---- the UI ----
         /// <summary>The play screen's canvas: CanvasRoot, the status UI and the status-up panel.</summary>
         public static GameObject Canvas()
@@ -293,6 +341,35 @@ namespace GameHost
             back.text = "Return";
             om.mRetrunObj = back.gameObject;
             return om;
+        }
+
+        /// <summary>The title's canvas: the Title menu with its save-slot and language menus.</summary>
+        public static GameObject TitleCanvas(OptionManager options)
+        {
+            var titleCanvas = Ui("CanvasTitle", null);
+            titleCanvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
+            var t = Menu("Title", titleCanvas.transform, 4);
+            var title = t.root.AddComponent<Title>();
+            title.mCursol = t.cursor;
+            title.mCursolPosObj = t.pos;
+            title.mTextObj = t.text;
+            title.mBG = t.bg;
+            title.mOptionManager = options;
+            var s = Menu("SaveMenu", titleCanvas.transform, 5);
+            var save = s.root.AddComponent<SaveUITop>();
+            save.mCursol = s.cursor;
+            save.mCursolPosObj = s.pos;
+            save.mTextObj = s.text;
+            save.mBG = s.bg;
+            title.mSaveMenu = save;
+            var l = Menu("LanguageMenu", titleCanvas.transform, 4);
+            var lang = l.root.AddComponent<LanguageOption>();
+            lang.mCursol = l.cursor;
+            lang.mCursolPosObj = l.pos;
+            lang.mTextObj = l.text;
+            lang.mBG = l.bg;
+            title.mLanguageOption = lang;
+            return titleCanvas;
         }
 
         /// <summary>The in-game menu the Option key opens, with its own option screen.</summary>

@@ -19,31 +19,9 @@ namespace GameHost
             var canvas = Parts.Canvas();
             var options = Parts.Options(canvas.transform);
             Parts.GameMenu(canvas.transform, options);
-            Conversation(canvas.transform);
+            Parts.Conversation(canvas.transform);
 
-            var titleCanvas = Parts.Ui("CanvasTitle", null);
-            titleCanvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
-            var t = Parts.Menu("Title", titleCanvas.transform, 4);
-            var title = t.root.AddComponent<Title>();
-            title.mCursol = t.cursor;
-            title.mCursolPosObj = t.pos;
-            title.mTextObj = t.text;
-            title.mBG = t.bg;
-            title.mOptionManager = options;
-            var s = Parts.Menu("SaveMenu", titleCanvas.transform, 5);
-            var save = s.root.AddComponent<SaveUITop>();
-            save.mCursol = s.cursor;
-            save.mCursolPosObj = s.pos;
-            save.mTextObj = s.text;
-            save.mBG = s.bg;
-            title.mSaveMenu = save;
-            var l = Parts.Menu("LanguageMenu", titleCanvas.transform, 4);
-            var lang = l.root.AddComponent<LanguageOption>();
-            lang.mCursol = l.cursor;
-            lang.mCursolPosObj = l.pos;
-            lang.mTextObj = l.text;
-            lang.mBG = l.bg;
-            title.mLanguageOption = lang;
+            var titleCanvas = Parts.TitleCanvas(options);
 
             var stage = Parts.Add<Stage1Manager>("Stage1Manager", null);
             stage.mStageNo = 1;
@@ -85,15 +63,9 @@ namespace GameHost
             Parts.Obj("center", box.transform, 0, 0.1f);
             box.AddComponent<TreasureBox>().AddPopCoin = 5;
 
-            var rest = Parts.Obj("restArea", map, 16, 0.3f);
-            Parts.Box(rest, 0.6f, 0.6f, true);
-            var area = rest.AddComponent<restArea>();
-            area.mNo = 1;
-            area.mUpIcon = Parts.Obj("upIcon", rest.transform, 0, 0.6f).AddComponent<SpriteRenderer>();
-            area.mUpKey = Parts.Obj("upKey", rest.transform, 0, 0.8f).AddComponent<SpriteRenderer>();
-            area.mUpIcon.color = area.mUpKey.color = new Color(1, 1, 1, 0);
+            Parts.RestArea(map, 1, 16, 0.3f);
 
-            stage.mChackPoints = new[] { CheckPoint(map, 0, 0, 0.2f), CheckPoint(map, 1, 16.6f, 0.2f), CheckPoint(map, 2, 23, 0.2f) };
+            stage.mChackPoints = new[] { Parts.CheckPoint(map, 0, 0, 0.2f), Parts.CheckPoint(map, 1, 16.6f, 0.2f), Parts.CheckPoint(map, 2, 23, 0.2f) };
             stage.mBossAreaManager = BossArea(stage);
         }
 
@@ -123,26 +95,6 @@ namespace GameHost
             bam.mBossPreTalkCol = Parts.Box(pre, 0.4f, 1, true);
             pre.AddComponent<BossPreColiderOn>().mBosCollider = trigger;
             return bam;
-        }
-
-        /// <summary>The boss conversations' window and text (ConvasetionManager).</summary>
-        public static ConvasetionManager Conversation(Transform canvas)
-        {
-            var go = Parts.Ui("Conversation", canvas);
-            var cm = go.AddComponent<ConvasetionManager>();
-            cm.mWindow = Parts.Ui("window", go.transform);
-            cm.mWindow.AddComponent<Image>();
-            cm.mText = Parts.Label("text", cm.mWindow.transform);
-            return cm;
-        }
-
-        static GameObject CheckPoint(Transform parent, int no, float x, float y)
-        {
-            var go = Parts.Obj("checkPoint" + no, parent, x, y);
-            Parts.Box(go, 0.3f, 0.6f, true);
-            go.AddComponent<PlayerReStartPos>().mNo = no;
-            Parts.Obj("fire", go.transform).AddComponent<SpriteRenderer>();
-            return go;
         }
     }
 }
