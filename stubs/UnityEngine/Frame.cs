@@ -122,8 +122,10 @@ namespace UnityEngine
             foreach (var go in sObjects.ToArray())
             {
                 if (go.mDestroyed || !go.activeInHierarchy) continue;
-                foreach (var c in go.mComponents.ToArray())
-                    if (c is T b && b.enabled && !b.mDestroyed) yield return b;
+                // Destroy is deferred, so components only get added while this runs.
+                var list = go.mComponents;
+                for (int i = 0; i < list.Count; i++)
+                    if (list[i] is T b && b.enabled && !b.mDestroyed) yield return b;
             }
         }
 

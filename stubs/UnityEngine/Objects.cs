@@ -222,6 +222,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(t, true);
             c.mGo = this;
             mComponents.Add(c);
+            if (c is Collider2D col && !mIsAsset) Physics2D.sColliders.Add(col);
             Frame.ComponentAdded(c);
             return c;
         }

@@ -108,17 +108,15 @@ namespace UnityEngine
         public static bool queriesStartInColliders = true;
 
         static HashSet<(Collider2D, Collider2D)> sContacts = new HashSet<(Collider2D, Collider2D)>();
+        /// <summary>Every collider of the scene's objects, in the order they were added.</summary>
+        internal static readonly List<Collider2D> sColliders = new List<Collider2D>();
 
-        internal static void Reset() { sContacts.Clear(); }
+        internal static void Reset() { sContacts.Clear(); sColliders.Clear(); }
 
-        static IEnumerable<Collider2D> Live()
+        static List<Collider2D> Live()
         {
-            foreach (var go in Frame.sObjects.ToArray())
-            {
-                if (go.mDestroyed || !go.activeInHierarchy) continue;
-                foreach (var c in go.mComponents)
-                    if (c is Collider2D col && col.enabled && !col.mDestroyed) yield return col;
-            }
+            sColliders.RemoveAll(c => c.mDestroyed);
+            return sColliders.FindAll(c => c.enabled && c.gameObject.activeInHierarchy);
         }
 
         internal static bool Overlaps(Collider2D a, Collider2D b)
@@ -149,14 +147,15 @@ namespace UnityEngine
                 if (rb.velocity != Vector2.zero) go.transform.position += (Vector3)(rb.velocity * dt);
             }
 
-            var cols = Live().ToList();
+            // Sweep along x: only pairs whose bounds overlap in x are tested.
+            var cols = Live().Select(c => (c, b: c.bounds)).OrderBy(e => e.b.min.x).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < cols.Count; i++)
-                for (int j = i + 1; j < cols.Count; j++)
+                for (int j = i + 1; j < cols.Count && cols[j].b.min.x <= cols[i].b.max.x; j++)
                 {
-                    var a = cols[i]; var b = cols[j];
+                    var a = cols[i].c; var b = cols[j].c;
                     if (!(a.isTrigger || b.isTrigger) || a.gameObject == b.gameObject) continue;
-                    if (!Overlaps(a, b)) continue;
+                    if (!cols[i].b.Intersects(cols[j].b) || !Overlaps(a, b)) continue;
                     var key = a.mId < b.mId ? (a, b) : (b, a);
                     now.Add(key);
                 }
