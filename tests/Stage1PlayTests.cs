@@ -376,7 +376,9 @@ public class Stage1PlayTests : GameTest
         Assert.Equal(2, ES3.Load<SaveManager.SaveInfo>("Slot1").CheckPoint);
         Assert.Equal("サクラ「ここから先へは通さぬ」", TextOf("Canvas/Conversation/window/text"));
         Assert.Equal(Player.InputMode.UI, P.mInputMode);
-        Keys("1 Z\n5\n1 Z\n5\n1 Z\n5\n1 Z\n5\n");
+        Keys("1 Z\n5\n");
+        Assert.Equal("忍者「そこをどいてもらおう」", TextOf("Canvas/Conversation/window/text"));
+        Keys("1 Z\n5\n1 Z\n5\n1 Z\n5\n");
         Assert.Null(GameObject.Find("Canvas/Conversation/window"));
         Keys("30\n");
         Assert.Equal(BossAreaManager.State.Fight, area.mState);
@@ -402,7 +404,7 @@ public class Stage1PlayTests : GameTest
         Until(() => gate.IsEnter, 400, "RightArrow");
         Assert.True(gate.IsEnter);
         Keys("150\n");
-        Assert.Matches("scene: stage2|Scene 'stage2' couldn't be loaded", Out.ToString());
+        Assert.Contains("scene: stage2", Out.ToString());
     }
 
     /// <summary>Walks into the boss area from checkpoint 2 and talks through the opening lines.</summary>
