@@ -14,7 +14,7 @@ namespace GameHost
         {
             var player = Parts.MakePlayer(x, y);
             Parts.Managers(player);
-            Parts.Add<EnemyManager>("EnemyManager", null);
+            Enemies.Manager();
             var canvas = Parts.Canvas();
             var options = Parts.Options(canvas.transform);
             Parts.GameMenu(canvas.transform, options);
