@@ -252,7 +252,10 @@ namespace GameHost
         /// <summary>The play screen's canvas: CanvasRoot, the status UI and the status-up panel.</summary>
         public static GameObject Canvas()
         {
+            // The boss bar is made first, so its PlayerHP wakes before StatusUIManager hides it.
+            var boss = Ui("UI_BossHPBar", null);
             var canvas = Ui("Canvas", null);
+            boss.transform.SetParent(canvas.transform, false);
             canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
             canvas.AddComponent<CanvasScaler>();
             var root = canvas.AddComponent<CanvasRoot>();
@@ -277,7 +280,6 @@ namespace GameHost
             Text("coinText", coin.transform).gameObject.AddComponent<commonText>();
             Text("PlayerHeadCoin", canvas.transform).gameObject.AddComponent<commonText>();
 
-            var boss = Ui("UI_BossHPBar", canvas.transform);
             boss.AddComponent<Slider>();
             Text("Heattext", boss.transform);
             boss.AddComponent<PlayerHP>();
@@ -318,8 +320,7 @@ namespace GameHost
             om.mBG = Ui("bg", root.transform);
             om.mCursolPos = new GameObject[8];
             for (int i = 0; i < 8; i++) om.mCursolPos[i] = Ui("pos" + i, root.transform, -1, -i);
-            om.mText = new[] { Label("title", root.transform, 0, 1) };
-            om.mObjs = new[] { om.mText[0].gameObject };
+            om.mObjs = new GameObject[0];
 
             var so = Ui("SoundOption", root.transform).AddComponent<SoundOption>();
             so.mBGMobj = Ui("BGM", so.transform, 0, 0);
@@ -338,7 +339,7 @@ namespace GameHost
             om.mResolutionOptionObj = ro.gameObject;
             om.mResolutionOption = ro;
             var back = Label("return", root.transform, 0, -7);
-            back.text = "Return";
+            om.mText = new[] { back };
             om.mRetrunObj = back.gameObject;
             return om;
         }
@@ -348,6 +349,8 @@ namespace GameHost
         {
             var titleCanvas = Ui("CanvasTitle", null);
             titleCanvas.GetComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
+            titleCanvas.AddComponent<CanvasScaler>();
+            titleCanvas.AddComponent<CanvasRootTitle>();
             var t = Menu("Title", titleCanvas.transform, 4);
             var title = t.root.AddComponent<Title>();
             title.mCursol = t.cursor;

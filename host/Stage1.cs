@@ -51,7 +51,7 @@ namespace GameHost
 
             var spikes = Parts.Obj("spikeTrap", map, 13.5f, 0.05f);
             spikes.AddComponent<SpriteRenderer>();
-            Parts.Box(spikes, 0.5f, 0.1f, true);
+            Parts.Box(spikes, 0.5f, 0.1f, true).enabled = false;
             Parts.Anim(spikes, "SpikeTrap");
             spikes.AddComponent<SpikeTrap>();
 

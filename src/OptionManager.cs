@@ -93,7 +93,7 @@ public class OptionManager : MonoBehaviour
     public void ReloadText()
     {
         mText[0].font = TextManager.Ins.GetFont();
-        mText[0].text = TextManager.Ins.GetWord(4);
+        mText[0].text = TextManager.Ins.GetWord((int)TextManager.Type.returnText);
     }
 
     private void UIReturn()

@@ -133,7 +133,7 @@ public class StatuUpManager : MonoBehaviour
             TextManager.Ins.SetFont(mTexts);
             mTexts[0].text = TextManager.Ins.GetWord(10);
             mTexts[1].text = TextManager.Ins.GetWord(11);
-            mTexts[3].text = TextManager.Ins.GetWord(4);
+            mTexts[3].text = TextManager.Ins.GetWord((int)TextManager.Type.returnText);
             mTexts[4].text = TextManager.Ins.GetWord(17);
 
             if (player.GetParam().IsMax(PlayerParameter.Type.Hp) == true)

@@ -311,6 +311,7 @@ public class Stage1PlayTests : GameTest
 
         Keys("2 UpArrow\n5\n");
         Assert.NotNull(GameObject.Find("Canvas/StatusUpPanel"));
+        Assert.Equal("もどる", TextOf("Canvas/StatusUpPanel/return"));
         Assert.Equal(Player.InputMode.UI, P.mInputMode);
         Keys("1 Z\n5\n");                   // HP up costs 100
         Assert.Equal(0, P.GetParam().GetLevel(PlayerParameter.Type.Hp));
@@ -346,20 +347,24 @@ public class Stage1PlayTests : GameTest
     }
 
     [Fact]
-    public void TheSpikesAndThePitEachCostALifeAndThePitPutsThePlayerBackBeforeIt()
+    public void TheSpikesHurtAtEachThrustAndThePitCostsALifeAndPutsThePlayerBackBeforeIt()
     {
         Play("stage1", Start);
         var spikes = One<SpikeTrap>().GetComponent<Animator>();
-        Until(() => spikes.GetCurrentAnimatorStateInfo(0).IsName("action"), 120);
-        Assert.True(spikes.GetCurrentAnimatorStateInfo(0).IsName("action"));
-        Put(12.9f);
-        Keys("30 RightArrow\n");
-        Assert.Equal(4, P.GetLife());
-
-        Keys("60\n");
-        Put(10.6f);
-        Keys("60 RightArrow\n");
+        System.Func<bool> thrust = () => spikes.GetCurrentAnimatorStateInfo(0).IsName("action");
+        Until(() => thrust() && spikes.GetCurrentAnimatorStateInfo(0).normalizedTime > 0.6f, 120);
+        Put(13.5f);                         // on the spikes after a thrust: no harm until the next
+        Keys("20\n");
+        Assert.Equal(5, P.GetLife());
+        Until(() => P.GetLife() < 5, 60);
+        Assert.True(thrust());
+        Until(() => P.GetLife() < 4, 120);
         Assert.Equal(3, P.GetLife());
+        Assert.True(thrust());
+
+        Put(10.6f);
+        Keys("60\n60 RightArrow\n");
+        Assert.Equal(2, P.GetLife());
         Assert.InRange(Pos.x, 10.2f, 11);   // back at the pit's RestartPos (x 10.3)
         Assert.True(Pos.y > 0);
     }

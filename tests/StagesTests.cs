@@ -41,6 +41,8 @@ public class StagesTests : GameTest
 
         Keys("200\n30 LeftArrow\n30 RightArrow\n");
         Assert.True(BossBar);
+        Assert.Equal(1, GameObject.Find("Canvas/UI_BossHPBar").GetComponent<UnityEngine.UI.Slider>().value);
+        Assert.Equal("20", GameObject.Find("Canvas/UI_BossHPBar/Heattext").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(Enemyst2Boss.Phase.One, Get(boss, "mPhase"));
         Assert.Equal(1, Count("sound: bgm1"));
         Hit(boss, 7);

@@ -128,6 +128,8 @@ public class TitleTests : GameTest
         Assert.Equal(1280, Screen.width);
         Assert.Equal(720, Screen.height);
         Assert.True(ES3.KeyExists("ResolutionOption"));
+        Assert.Equal(1280 / 1920f, GameObject.Find("CanvasTitle").GetComponent<UnityEngine.UI.CanvasScaler>().scaleFactor, 3);
+        Assert.Equal("もどる", TextOf("Canvas/OptionManager/return"));
 
         Keys("1 UpArrow\n1\n1 UpArrow\n1\n1 UpArrow\n1\n1 Z\n5\n");
         Assert.True(global::Title.Ins.IsOpen());

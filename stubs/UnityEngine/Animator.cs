@@ -3,7 +3,7 @@
 //   state NAME LENGTH [loop | next STATE]        the first state is the entry state
 //   event STATE TIME METHOD [ARG]                sent to the object's scripts like SendMessage; an ARG
 //                                                @PATH is an object reference: the child Transform at PATH
-//   switch STATE FROM TO CHILD                   child's collider (else the child) on in [FROM, TO)
+//   switch STATE FROM TO CHILD                   child's collider (else the child) on in [FROM, TO); . is the object itself
 //   go FROM|* TO COND...                         COND: trigger:NAME, NAME=true|false, NAME>V, NAME<V, NAME==V
 // It does no rendering.
 using System;
@@ -191,7 +191,7 @@ namespace UnityEngine
         {
             foreach (var s in Data.mSwitches.Where(w => w.state == state))
             {
-                var child = transform.Find(s.child);
+                var child = s.child == "." ? transform : transform.Find(s.child);
                 if (child == null) continue;
                 bool on = t >= s.from && t < s.to;
                 var col = child.GetComponent<Collider2D>();

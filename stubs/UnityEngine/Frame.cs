@@ -242,7 +242,8 @@ namespace UnityEngine
             if (root.activeInHierarchy && !root.mIsAsset) Propagate(root, true);
         }
 
-        /// <summary>Builds a scene: objects made in build get their Awake/OnEnable once all exist.</summary>
+        /// <summary>Builds a scene: objects made in build get their Awake/OnEnable once all exist, in
+        /// the order they were made (Unity fixes no order between objects; this one is the builder's).</summary>
         public static void Load(Action build)
         {
             int first = sObjects.Count;
@@ -250,7 +251,8 @@ namespace UnityEngine
             try { build(); }
             finally { sSuspend--; }
             foreach (var go in sObjects.Skip(first).ToArray())
-                if (go.transform.mParent == null) ActivateTree(go);
+                foreach (var c in go.mComponents.ToArray())
+                    if (go.activeInHierarchy && !go.mIsAsset && !(c is MonoBehaviour mb && mb.mAwoken)) Wake(c);
         }
 
         // ---- destroy ----
