@@ -1,6 +1,7 @@
 // Scene parts that every scene shares, built by the same code for each scene: only the objects,
 // children, components and inspector values the game's code looks up or reads; the art is blank.
 using System;
+using System.Reflection;
 using Com.LuisPedroFonseca.ProCamera2D;
 using TMPro;
 using UnityEngine;
@@ -223,6 +224,69 @@ namespace GameHost
             rest.mUpKey = Add<SpriteRenderer>("upKey", rest.transform, 0, 0.7f);
             rest.mUpIcon.color = rest.mUpKey.color = new Color(1, 1, 1, 0);
             return rest;
+        }
+
+        // ---- gimmicks ----
+        /// <summary>A stone lamp whose first child, the fire, lights when the player touches it.</summary>
+        public static stoneLight StoneLight(Transform parent, float x, float y)
+        {
+            var lamp = Add<stoneLight>("stoneLight", parent, x, y);
+            Box(lamp.gameObject, 0.3f, 0.6f, true);
+            Obj("fire", lamp.transform, 0, 0.4f).AddComponent<SpriteRenderer>();
+            return lamp;
+        }
+
+        /// <summary>A door (a wall on the Ground layer) whose child switch, reaching past both faces,
+        /// opens it when the player, an enemy shot or a thrown weapon touches it.</summary>
+        public static GameObject SwitchDoor(Transform parent, float x)
+        {
+            var door = Block("switchDoor", parent, x, 1, 0.2f, 2);
+            var sw = Obj("switch", door.transform);
+            Box(sw, 0.8f, 2, true);
+            Anim(sw, "SwitchDoor");
+            sw.AddComponent<GimmickSwitchDoor>();
+            return door;
+        }
+
+        /// <summary>The fire-wisp ring's spawner: its trigger spawns the ring (EnemyManager.mFireBallPref)
+        /// once the player has stood in it for a second.</summary>
+        public static GimmickEnemySpawner Spawner(Transform parent, float x, float y)
+        {
+            var spawner = Add<GimmickEnemySpawner>("GimmickEnemySpawner", parent, x, y);
+            Box(spawner.gameObject, 0.4f, 1, true);
+            return spawner;
+        }
+
+        /// <summary>The keyboard and pad prompts, faded in while the player stands in the trigger;
+        /// the input mode shows one of them.</summary>
+        public static InputSwitchUI InputPrompt(Transform parent, float x, float y)
+        {
+            var ui = Add<InputSwitchUI>("InputSwitchUI", parent, x, y);
+            Box(ui.gameObject, 1, 1, true);
+            ui.mKeyBoardUI = Obj("keyboard", ui.transform, 0, 0.7f);
+            ui.mButtonUI = Obj("pad", ui.transform, 0, 0.7f);
+            ui.mKeyBoardUI.AddComponent<SpriteRenderer>().color = ui.mButtonUI.AddComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+            return ui;
+        }
+
+        /// <summary>The backgrounds: a far layer that BGScroller moves by a share of the camera's
+        /// move, and two layers that parallax moves against the camera by their z.</summary>
+        public static void Backgrounds(Transform parent)
+        {
+            var far = Add<BGScroller>("bgFar", parent, 0, 1);
+            far.gameObject.AddComponent<SpriteRenderer>();
+            typeof(BGScroller).GetField("scrollSpeed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(far, new Vector2(0.8f, 0));
+            var layers = Add<parallax>("parallax", parent);
+            layers.smooting = 10;
+            layers.bgs = new[] { Layer("bgMiddle", layers.transform, 0.6f), Layer("bgNear", layers.transform, 0.3f) };
+        }
+
+        static Transform Layer(string name, Transform parent, float z)
+        {
+            var go = Obj(name, parent, 0, 1);
+            go.transform.localPosition = new Vector3(0, 1, z);
+            go.AddComponent<SpriteRenderer>();
+            return go.transform;
         }
 
         /// <summary>The boss kill's slow motion and post effect, on a volume with both overrides.</summary>

@@ -1,7 +1,8 @@
-// The stage1 scene: the title (Stage1Manager hosts it), the player and the first stage: from the
-// start (x -3) right: checkpoint 0, a patrolling enemy, a one-way platform, an eye, a flyer, a pit,
-// spikes, a treasure box, the rest area with checkpoint 1, a thrower, a turret, checkpoint 2 and
-// the boss area (x 24-33) with the gatekeeper and the gate to stage 2. The floor top is y 0.
+// The stage1 scene: the title (Stage1Manager hosts it), the player and the first stage, in front of
+// the backgrounds: from the start (x -3) right: the input prompt, checkpoint 0, a patrolling enemy,
+// a one-way platform, an eye, a flyer, a pit, spikes, a treasure box, the rest area with checkpoint
+// 1, a thrower, a turret, checkpoint 2 and the boss area (x 24-33) with the gatekeeper and the gate
+// to stage 2. The floor top is y 0.
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -32,12 +33,14 @@ namespace GameHost
             stage.mStartFadeInPosObj = Parts.Obj("FadeInEnd", stage.transform, -2, 0.2f);
             stage.mStartActiveObject = new GameObject[0];
 
+            Parts.Backgrounds(Parts.Obj("BG", null).transform);
             var map = Parts.Obj("Map", null).transform;
             Parts.Block("wallLeft", map, -4.2f, 1, 0.4f, 3);
             Parts.Block("floor", map, 3.5f, -0.5f, 15, 1);
             Parts.Block("platform", map, 5.5f, 0.45f, 1, 0.1f, "Through");
             Parts.Block("floor2", map, 22.5f, -0.5f, 21, 1);
             Parts.Block("wallRight", map, 33.2f, 1, 0.4f, 3);
+            Parts.InputPrompt(map, -1.5f, 0.5f);
             var pit = Parts.Obj("fallCol", map, 11.5f, -1);
             Parts.Box(pit, 1, 1, true);
             pit.AddComponent<FallCol>();

@@ -1,5 +1,6 @@
 // The stage2 scene (Stage2Manager, stage 2): checkpoints, a rest area, the lightning boss's room and
-// the exit to stage3; on the far left, st2End leads back to the title scene. Stage just below is the
+// the exit to stage3; west of the start a lamp, a switch door, the wisp ring's spawner and, on the far
+// left, st2End, which leads back to the title scene. Stage just below is the
 // part every Stage2Manager scene (stages 2, 3 and 4) shares.
 using UnityEngine;
 
@@ -45,14 +46,20 @@ namespace GameHost
         {
             // st2End fades the screen itself and loads the title when the fade ends: it is made
             // first so that its Update comes before GameManager's, which reads the same fade end.
-            var end = Parts.Add<st2End>("st2End", null, -5, 0.5f);
+            var end = Parts.Add<st2End>("st2End", null, -9, 0.5f);
             var stage = Stage(2, -1, 0.2f);
             var map = Parts.Obj("Map", null);
             end.transform.SetParent(map.transform, false);
             Parts.Block("floor", map.transform, 3.5f, -0.5f, 18, 1);
-            Parts.Block("wallLeft", map.transform, -5.6f, 1.5f, 0.2f, 4);
+            Parts.Block("floorWest", map.transform, -7.5f, -0.5f, 4, 1);
+            Parts.Block("wallLeft", map.transform, -9.6f, 1.5f, 0.2f, 4);
             Parts.Block("wallRight", map.transform, 12.6f, 1.5f, 0.2f, 4);
             Parts.Box(end.gameObject, 0.3f, 1, true);
+
+            // West of the start, on the way to st2End: a lamp, a switch door and the wisp ring's spawner.
+            Parts.StoneLight(map.transform, -2, 0.3f);
+            Parts.SwitchDoor(map.transform, -3.5f);
+            Parts.Spawner(map.transform, -6, 0.5f);
 
             Parts.RestArea(map.transform, 1, 2.5f, 0.3f);
             stage.mChackPoints = new[] { Parts.CheckPoint(map.transform, 0, 0, 0.2f), Parts.CheckPoint(map.transform, 1, 2.5f, 0.2f) };

@@ -170,7 +170,7 @@ public class StagesTests : GameTest
     [Fact]
     public void St2EndFadesToTheTitleSceneWhereThePlayerWaitsAtStartPos()
     {
-        Play("stage2", "60\n260 LeftArrow\n300\n");
+        Play("stage2", "60\n560 LeftArrow\n300\n");
         Assert.Contains("scene: title", Out.ToString());
         Keys("5\n");
         Assert.True(Title.Ins.IsOpen());
