@@ -9,12 +9,14 @@ namespace GameHost
 {
     public static class Enemies
     {
-        /// <summary>EnemyManager with the prefabs its enemies instantiate (thrown scythe, turret shot).</summary>
+        /// <summary>EnemyManager with the prefabs its enemies and gimmicks instantiate (thrown scythe,
+        /// turret shot, fire wisp).</summary>
         public static EnemyManager Manager()
         {
             var em = Parts.Add<EnemyManager>("EnemyManager", null);
             em.mAtkItemScythe = Resources.Load<GameObject>("Inspector/Scythe");
             em.mFixdTurretBullet = Resources.Load<GameObject>("Inspector/TurretBullet");
+            em.mFireBallPref = Resources.Load<GameObject>("Inspector/FireBall");
             return em;
         }
 
@@ -154,6 +156,41 @@ namespace GameHost
 
             boss.mBossKillFade = Parts.BossKillFade(parent);
             return boss;
+        }
+
+        /// <summary>A ninja that waits (blinking) and, once the player comes close, winds up and
+        /// slashes: atkCol reaches forward and is on while "Atk" plays.</summary>
+        public static E_Ninja Ninja(Transform parent, float x, float y)
+        {
+            var go = Body("EnemyNinja", parent, x, y, 0.2f, 0.4f, "Ninja", false);
+            var slash = go.transform.Find("atkCol").GetComponent<BoxCollider2D>();
+            slash.size = new Vector2(0.5f, 0.4f);
+            slash.offset = new Vector2(-0.25f, 0);
+            Search(go, "searchCol", 1.2f, 0.6f);
+            var ai = Life(go.AddComponent<E_Ninja>(), 3);
+            ai.AtkWaitStateSecond = 0;  // E_Ninja never counts its wait down: only 0 lets it attack
+            return ai;
+        }
+
+        /// <summary>A bamboo: Enemey_Bumboo's own empty FixedUpdate keeps its AI from running, so
+        /// it stands where it is put (feet at y - 0.25) and hurts on contact.</summary>
+        public static Enemey_Bumboo Bumboo(Transform parent, float x, float y)
+        {
+            var go = Body("EnemyBumboo", parent, x, y, 0.2f, 0.5f, null, true);
+            Search(go, "searchCol", 2, 1);
+            return Life(go.AddComponent<Enemey_Bumboo>(), 2);
+        }
+
+        /// <summary>A fire wisp that floats after the player it sees and burns on contact; its
+        /// bodyColl's touch makes it recoil. Also the prefab "Inspector/FireBall".</summary>
+        public static EnemyAiFire Fire(Transform parent, float x, float y)
+        {
+            var go = Body("EnemyFire", parent, x, y, 0.2f, 0.2f, null, true);
+            Search(go, "searchCol", 2.4f, 1.6f);
+            var ai = Life(go.AddComponent<EnemyAiFire>(), 2);
+            ai.mFireMoveType = EnemyAiFire.MoveType.Tracking;
+            ai.mMoveSpeed = 0.5f;
+            return ai;
         }
 
         // ---- prefabs (registered by Prefabs) ----

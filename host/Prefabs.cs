@@ -69,6 +69,7 @@ namespace GameHost
                 return go;
             });
             Resources.Register("Inspector/MurasakiBunshin", Enemies.MurasakiBunshin);
+            Resources.Register("Inspector/FireBall", () => Enemies.Fire(null, 0, 0).gameObject);
         }
 
         static GameObject Pickup<T>(string name) where T : DeathPopItem

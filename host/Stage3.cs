@@ -1,6 +1,7 @@
-// The stage3 scene (Stage2Manager, stage 3): checkpoints, a rest area, the super-armour boss's room
-// (x 5 to 11), past its end door a warp (WarpZone, Up) to the far room (camera room 1) and there the
-// gate (StageGate, Up) to stage4.
+// The stage3 scene (Stage2Manager, stage 3): from checkpoint 0 (x 0) right, a ninja, a bamboo and
+// a fire wisp (under the EnemyManager), the rest area with checkpoint 1 (x 10), the super-armour
+// boss's room (x 12 to 18), past its end door a warp (WarpZone, Up) to the far room (camera room 1)
+// and there the gate (StageGate, Up) to stage4.
 using UnityEngine;
 
 namespace GameHost
@@ -11,26 +12,31 @@ namespace GameHost
         {
             var stage = Stage2.Stage(3, -1, 0.2f);
             var map = Parts.Obj("Map", null);
-            Parts.Block("floor", map.transform, 10, -0.5f, 24, 1);
+            Parts.Block("floor", map.transform, 13.5f, -0.5f, 31, 1);
             Parts.Block("wallLeft", map.transform, -1.9f, 1.5f, 0.2f, 4);
-            Parts.Block("wallMiddle", map.transform, 13.5f, 1.5f, 0.2f, 4);
-            Parts.Block("wallRight", map.transform, 21.9f, 1.5f, 0.2f, 4);
+            Parts.Block("wallMiddle", map.transform, 20.5f, 1.5f, 0.2f, 4);
+            Parts.Block("wallRight", map.transform, 28.9f, 1.5f, 0.2f, 4);
 
-            Parts.RestArea(map.transform, 1, 3, 0.3f);
-            stage.mChackPoints = new[] { Parts.CheckPoint(map.transform, 0, 0, 0.2f), Parts.CheckPoint(map.transform, 1, 3, 0.2f) };
+            var enemies = Object.FindObjectOfType<EnemyManager>().transform;
+            Enemies.Ninja(enemies, 2, 0.2f);
+            Enemies.Bumboo(enemies, 3.5f, 0.25f);
+            Enemies.Fire(enemies, 5, 0.5f);
 
-            BossRoom(map.transform, 8);
+            Parts.RestArea(map.transform, 1, 10, 0.3f);
+            stage.mChackPoints = new[] { Parts.CheckPoint(map.transform, 0, 0, 0.2f), Parts.CheckPoint(map.transform, 1, 10, 0.2f) };
+
+            BossRoom(map.transform, 15);
 
             var camera = Object.FindObjectOfType<Com.LuisPedroFonseca.ProCamera2D.ProCamera2D>();
-            var warp = Parts.Add<WarpZone>("WarpZone", map.transform, 13.2f, 0.5f);
+            var warp = Parts.Add<WarpZone>("WarpZone", map.transform, 20.2f, 0.5f);
             Parts.Box(warp.gameObject, 0.4f, 1, true);
             warp.gameObject.AddComponent<SpriteRenderer>();
-            warp.mTarget = Parts.Obj("warpTarget", map.transform, 18, 0.2f);
+            warp.mTarget = Parts.Obj("warpTarget", map.transform, 25, 0.2f);
             warp.mProCamera2D = camera;
             warp.mProCameraRooms = camera.GetComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DRooms>();
             warp.mProCameraNumericBoundarise = camera.GetComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DNumericBoundaries>();
 
-            var gate = Parts.Add<StageGate>("StageGate", map.transform, 21.55f, 0.5f);
+            var gate = Parts.Add<StageGate>("StageGate", map.transform, 28.55f, 0.5f);
             Parts.Box(gate.gameObject, 0.4f, 1, true);
             gate.gameObject.AddComponent<SpriteRenderer>();
             gate.mSceneName = StageGate.SceneName.Stage4;

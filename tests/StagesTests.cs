@@ -20,6 +20,10 @@ public class StagesTests : GameTest
         return done;
     }
 
+    /// <summary>Stands the player past stage 3's enemies, as far from the boss room as checkpoint 0 was
+    /// before they came in.</summary>
+    static void PastTheEnemies() => Player.transform.position = new Vector3(7, 0.2f, 0);
+
     static void Hit(EnemyControll boss, int times)
     {
         for (int i = 0; i < times; i++)
@@ -83,7 +87,9 @@ public class StagesTests : GameTest
     [Fact]
     public void Stage3BossStartsTwoSecondsAfterTheDoorShuts()
     {
-        Play("stage3", "60\n280 RightArrow\n");
+        Play("stage3", "60\n");
+        PastTheEnemies();
+        Keys("280 RightArrow\n");
         var room = Find<BossStage3Manager>();
         Assert.True(room.mStartDoor.activeSelf);
         Keys("60\n");
@@ -97,7 +103,9 @@ public class StagesTests : GameTest
     public void Stage3BossDeathOpensTheEndDoorTwoSecondsLater()
     {
         SteamUserStats.ClearAchievement("ACH_2");
-        Play("stage3", "60\n280 RightArrow\n150\n");
+        Play("stage3", "60\n");
+        PastTheEnemies();
+        Keys("280 RightArrow\n150\n");
         var room = Find<BossStage3Manager>();
         Hit(room.mBoss, 20);
         Keys("60\n");
@@ -114,9 +122,9 @@ public class StagesTests : GameTest
     {
         Play("stage3", "60\n");
         // Past the boss room's end door.
-        Player.transform.position = new Vector3(12.5f, 0.2f, 0);
+        Player.transform.position = new Vector3(19.5f, 0.2f, 0);
         Keys("60 RightArrow\n3 UpArrow\n5\n");
-        Assert.InRange(Player.transform.position.x, 17.9f, 18.2f);
+        Assert.InRange(Player.transform.position.x, 24.9f, 25.2f);
         Assert.Equal(1, Find<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DRooms>().CurrentRoomIndex);
         Keys("250 RightArrow\n150\n");
         Assert.DoesNotContain("scene: stage4", Out.ToString());
