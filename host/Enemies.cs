@@ -119,6 +119,46 @@ namespace GameHost
             return ai;
         }
 
+        /// <summary>Sleeps until it sees the player, then chases it and lunges from atkRange.</summary>
+        public static EnemyDog Dog(Transform parent, float x, float y)
+        {
+            var go = Body("EnemyDog", parent, x, y, 0.3f, 0.25f, "Dog", false);
+            Search(go, "searchCol", 3, 1);
+            Search(go, "atkRange", 0.8f, 0.4f);
+            return Life(go.AddComponent<EnemyDog>(), 3);
+        }
+
+        /// <summary>Rolls at the player once it sees it, never turning; it hurts on contact.</summary>
+        public static EnemyWheel Wheel(Transform parent, float x, float y)
+        {
+            var go = Body("EnemyWheel", parent, x, y, 0.25f, 0.25f, "Wheel", true);
+            Search(go, "searchCol", 3, 0.6f);
+            return Life(go.AddComponent<EnemyWheel>(), 1);
+        }
+
+        /// <summary>Winds up and charges at the player for ATK_TIME; its arm (the Armor mode's) is hidden.</summary>
+        public static EnemyBoar Boar(Transform parent, float x, float y)
+        {
+            var go = Body("EnemyBoar", parent, x, y, 0.4f, 0.3f, "Boar", false);
+            Search(go, "searchCol", 3, 1);
+            Parts.Obj("arm", go.transform);
+            var ai = Life(go.AddComponent<EnemyBoar>(), 3);
+            ai.ATK_TIME = 1;
+            return ai;
+        }
+
+        /// <summary>Stands facing left and throws scythes in arcs (EnemyManager.mAtkItemScythe) at the player in front.</summary>
+        public static EnemySickleMachine SickleMachine(Transform parent, float x, float y)
+        {
+            var go = Body("EnemySickleMachine", parent, x, y, 0.3f, 0.3f, "SickleMachine", false);
+            Search(go, "searchCol", 3, 1.2f, -1.2f);
+            Parts.Obj("shotPos", go.transform, -0.15f, 0.1f);
+            var ai = Life(go.AddComponent<EnemySickleMachine>(), 3);
+            ai.minThrowPowerX = 0.05f; ai.maxThrowPowerX = 0.06f;
+            ai.minThrowPowerY = 0.08f; ai.maxThrowPowerY = 0.1f;
+            return ai;
+        }
+
         /// <summary>
         /// EnemyAIMurasaki, the boss of stage 1 (as the gatekeeper) and of stage 4. Its markers are
         /// made beside it under the parent, at the arena's sides (left, right: local x), with the

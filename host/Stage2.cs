@@ -1,4 +1,5 @@
-// The stage2 scene (Stage2Manager, stage 2): checkpoints, a rest area, the lightning boss's room and
+// The stage2 scene (Stage2Manager, stage 2): from checkpoint 0 (x 0) right a dog, a step, a wheel,
+// a boar and a sickle machine, then the rest area with checkpoint 1, the lightning boss's room and
 // the exit to stage3; on the far left, st2End leads back to the title scene. Stage just below is the
 // part every Stage2Manager scene (stages 2, 3 and 4) shares.
 using UnityEngine;
@@ -49,22 +50,30 @@ namespace GameHost
             var stage = Stage(2, -1, 0.2f);
             var map = Parts.Obj("Map", null);
             end.transform.SetParent(map.transform, false);
-            Parts.Block("floor", map.transform, 3.5f, -0.5f, 18, 1);
+            Parts.Block("floor", map.transform, 11, -0.5f, 33, 1);
             Parts.Block("wallLeft", map.transform, -5.6f, 1.5f, 0.2f, 4);
-            Parts.Block("wallRight", map.transform, 12.6f, 1.5f, 0.2f, 4);
+            Parts.Block("wallRight", map.transform, 27.6f, 1.5f, 0.2f, 4);
             Parts.Box(end.gameObject, 0.3f, 1, true);
 
-            Parts.RestArea(map.transform, 1, 2.5f, 0.3f);
-            stage.mChackPoints = new[] { Parts.CheckPoint(map.transform, 0, 0, 0.2f), Parts.CheckPoint(map.transform, 1, 2.5f, 0.2f) };
+            // The enemies, from checkpoint 0 right; the step stops the wheel's roll.
+            var enemies = Object.FindObjectOfType<EnemyManager>().transform;
+            Enemies.Dog(enemies, 2.5f, 0.125f);
+            Parts.Block("step", map.transform, 4.5f, 0.15f, 0.4f, 0.3f);
+            Enemies.Wheel(enemies, 6.5f, 0.125f);
+            Enemies.Boar(enemies, 11, 0.15f);
+            Enemies.SickleMachine(enemies, 14.5f, 0.15f);
 
-            BossRoom(map.transform, 7.5f);
+            Parts.RestArea(map.transform, 1, 17.5f, 0.3f);
+            stage.mChackPoints = new[] { Parts.CheckPoint(map.transform, 0, 0, 0.2f), Parts.CheckPoint(map.transform, 1, 17.5f, 0.2f) };
 
-            var exit = Parts.Add<StageChangeCol>("StageChangeCol", map.transform, 11.5f, 0.5f);
+            BossRoom(map.transform, 22.5f);
+
+            var exit = Parts.Add<StageChangeCol>("StageChangeCol", map.transform, 26.5f, 0.5f);
             Parts.Box(exit.gameObject, 0.3f, 1, true);
             exit.mSceneName = StageChangeCol.SceneName.Stage3;
         }
 
-        /// <summary>The lightning boss's room, x 5 to 10: the start door shuts behind the player, the
+        /// <summary>The lightning boss's room, x 20 to 25: the start door shuts behind the player, the
         /// end door opens when the boss dies.</summary>
         static void BossRoom(Transform map, float x)
         {

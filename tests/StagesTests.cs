@@ -33,7 +33,9 @@ public class StagesTests : GameTest
     public void Stage2BossFightShutsTheRoomChangesPhasesAndItsDeathOpensTheWayToStage3()
     {
         SteamUserStats.ClearAchievement("ACH_1");
-        Play("stage2", "60\n280 RightArrow\n");
+        Play("stage2", "60\n");
+        Player.transform.position = new Vector3(15, 0.2f, 0);   // past the enemies
+        Keys("280 RightArrow\n");
         var room = Find<BossStage2Manager>();
         var boss = room.mBoss;
         Assert.True(room.mStartDoor.activeSelf);
@@ -63,14 +65,16 @@ public class StagesTests : GameTest
     [Fact]
     public void DeathInTheStage2BossRoomRespawnsAtTheCheckpointWithTheBossReset()
     {
-        Play("stage2", "60\n280 RightArrow\n200\n");
+        Play("stage2", "60\n");
+        Player.transform.position = new Vector3(15, 0.2f, 0);   // past the enemies
+        Keys("280 RightArrow\n200\n");
         var room = Find<BossStage2Manager>();
         Hit(room.mBoss, 5);
         for (int i = 0; i < 60 && !Player.IsDeath(); i++) Frames(30);
         Assert.True(Player.IsDeath());
 
         Keys("130\n");
-        Assert.Equal(new Vector2(2.5f, 0.2f), (Vector2)Player.transform.position);
+        Assert.Equal(new Vector2(17.5f, 0.2f), (Vector2)Player.transform.position);
         Assert.Equal(20, Get(room.mBoss, "mLife"));
         Assert.Equal(Enemyst2Boss.Phase.Wait, Get(room.mBoss, "mPhase"));
         Assert.False(room.mStartDoor.activeSelf);
@@ -182,7 +186,7 @@ public class StagesTests : GameTest
         ES3.Save("Slot1", new SaveManager.SaveInfo { StageNo = 2, CheckPoint = 1, HPLevel = 1, Money = 7 });
         Play("stage1", "90\n1 Z\n20\n1 Z\n200\n");
         Assert.Contains("scene: stage2", Out.ToString());
-        Assert.Equal(new Vector2(2.5f, 0.2f), (Vector2)Player.transform.position);
+        Assert.Equal(new Vector2(17.5f, 0.2f), (Vector2)Player.transform.position);
         Assert.Equal((6, 7), (Player.GetLife(), Player.GetParam().GetMoney()));
     }
 }
