@@ -43,6 +43,27 @@ public abstract class GameTest : IDisposable
     /// <summary>Runs more of the key script.</summary>
     protected static void Keys(string keys) => GameHost.KeyScript.Run(keys);
 
+    protected static Player P => GameManager.Ins.mPlayer;
+    protected static T One<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    /// <summary>Stands the player at a spot of the map, as a shortcut for the walk there.</summary>
+    protected static void Put(float x, float y = 0.2f) { P.transform.position = new Vector3(x, y); Keys("1\n"); }
+
+    /// <summary>Runs frames until the condition holds (at most max frames).</summary>
+    protected static void Until(Func<bool> cond, int max = 600, string keys = "") { for (int i = 0; i < max && !cond(); i++) Keys("1 " + keys + "\n"); }
+
+    /// <summary>The player turns to the enemy and slashes until it dies: it leaves 5 to 10 coins
+    /// and a soul.</summary>
+    protected static void SlashToDeath(EnemyControll enemy)
+    {
+        Keys("2 " + (enemy.transform.position.x < P.transform.position.x ? "LeftArrow" : "RightArrow") + "\n");
+        for (int i = 0; i < 6 && !enemy.IsDeath(); i++) Keys("1 X\n20\n");
+        Until(() => enemy == null, 60);
+        Assert.True(enemy == null);
+        Assert.InRange(UnityEngine.Object.FindObjectsOfType<MoneyObj>().Length, 5, 10);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<SoulItem>());
+    }
+
     protected static string TextOf(string path) => GameObject.Find(path)?.GetComponent<TMPro.TextMeshProUGUI>()?.text;
 
     public void Dispose()

@@ -10,11 +10,8 @@ public class Stage1PlayTests : GameTest
 {
     const string Start = "90\n1 Z\n150\n";
 
-    static Player P => GameManager.Ins.mPlayer;
     static Vector2 Pos => P.transform.position;
     static float Bar(string path) => GameObject.Find(path).GetComponent<UnityEngine.UI.Slider>().value;
-    static void Put(float x, float y = 0.2f) { P.transform.position = new Vector3(x, y); Keys("1\n"); }
-    static T One<T>() where T : Object => Object.FindObjectOfType<T>();
 
     /// <summary>Life blocks still shown over the enemy (hpPos), or -1 once it is gone.</summary>
     static int Hp(EnemyControll e)
@@ -23,9 +20,6 @@ public class Stage1PlayTests : GameTest
         var hp = e.transform.Find("hpPos");
         return Enumerable.Range(0, hp.childCount).Count(i => hp.GetChild(i).gameObject.activeSelf);
     }
-
-    /// <summary>Runs frames until the condition holds (at most max frames).</summary>
-    static void Until(System.Func<bool> cond, int max = 600, string keys = "") { for (int i = 0; i < max && !cond(); i++) Keys("1 " + keys + "\n"); }
 
     /// <summary>The highest y the player reaches while the keys run, one frame at a time.</summary>
     static float Peak(string key, int held, int frames)

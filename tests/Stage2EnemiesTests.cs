@@ -6,11 +6,6 @@ using Xunit;
 // leaves coins and a soul.
 public class Stage2EnemiesTests : GameTest
 {
-    static Player P => GameManager.Ins.mPlayer;
-    static T One<T>() where T : Object => Object.FindObjectOfType<T>();
-    static void Put(float x) { P.transform.position = new Vector3(x, 0.2f); Keys("1\n"); }
-    static void Until(System.Func<bool> cond, int max = 600) { for (int i = 0; i < max && !cond(); i++) Keys("1\n"); }
-
     /// <summary>Starts stage 2, stands the player at x and waits until the enemy costs him a life.</summary>
     static T HitBy<T>(float x) where T : EnemyControll
     {
@@ -22,16 +17,11 @@ public class Stage2EnemiesTests : GameTest
         return enemy;
     }
 
-    /// <summary>Once the player is up again he turns to the enemy and slashes until it dies.</summary>
-    static void SlashToDeath(EnemyControll enemy)
+    /// <summary>Once the player is up again he slashes the enemy to death.</summary>
+    static void UpAndSlashToDeath(EnemyControll enemy)
     {
         Keys("40\n");
-        Keys("2 " + (enemy.transform.position.x < P.transform.position.x ? "LeftArrow" : "RightArrow") + "\n");
-        for (int i = 0; i < 6 && !enemy.IsDeath(); i++) Keys("1 X\n20\n");
-        Until(() => enemy == null, 60);
-        Assert.True(enemy == null);
-        Assert.InRange(Object.FindObjectsOfType<MoneyObj>().Length, 5, 10);
-        Assert.Single(Object.FindObjectsOfType<SoulItem>());
+        SlashToDeath(enemy);
     }
 
     [Fact]
@@ -39,7 +29,7 @@ public class Stage2EnemiesTests : GameTest
     {
         var dog = HitBy<EnemyDog>(1.3f);
         Assert.Equal(EnemyControll.State.Atk, dog.GetState());
-        SlashToDeath(dog);
+        UpAndSlashToDeath(dog);
     }
 
     [Fact]
@@ -47,7 +37,7 @@ public class Stage2EnemiesTests : GameTest
     {
         var wheel = HitBy<EnemyWheel>(5.4f);
         Assert.Equal(EnemyControll.State.Atk, wheel.GetState());
-        SlashToDeath(wheel);
+        UpAndSlashToDeath(wheel);
     }
 
     [Fact]
@@ -55,7 +45,7 @@ public class Stage2EnemiesTests : GameTest
     {
         var boar = HitBy<EnemyBoar>(9.7f);
         Assert.Equal(EnemyControll.State.Atk, boar.GetState());
-        SlashToDeath(boar);
+        UpAndSlashToDeath(boar);
     }
 
     [Fact]
@@ -69,6 +59,6 @@ public class Stage2EnemiesTests : GameTest
         Until(() => One<EnemyBulletCustom>() == null, 120);
         Assert.Equal(4, P.GetLife());
         Put(14.05f);
-        SlashToDeath(sickle);
+        UpAndSlashToDeath(sickle);
     }
 }

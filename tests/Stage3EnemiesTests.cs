@@ -6,21 +6,12 @@ using Xunit;
 // wisp x 5 in the air; floor top y 0).
 public class Stage3EnemiesTests : GameTest
 {
-    static Player P => GameManager.Ins.mPlayer;
-    static T One<T>() where T : Object => Object.FindObjectOfType<T>();
-    static void Put(float x) { P.transform.position = new Vector3(x, 0.2f); Keys("1\n"); }
-    static void Until(System.Func<bool> cond, int max) { for (int i = 0; i < max && !cond(); i++) Keys("1\n"); }
-
-    /// <summary>Slashes from just left of the enemy until it dies: it drops 5 to 10 coins and a soul.</summary>
+    /// <summary>Stands the player just left of the enemy, its attack over, and slashes it to death.</summary>
     static void KillWithACombo(EnemyControll e)
     {
-        Keys("100\n");                     // its attack under way and the player's blink pass
+        Keys("100\n");
         Put(e.transform.position.x - 0.45f);
-        Keys("1 RightArrow\n1 X\n20\n1 X\n20\n1 X\n");
-        Until(() => e == null, 60);
-        Assert.True(e == null);
-        Assert.InRange(Object.FindObjectsOfType<MoneyObj>().Length, 5, 10);
-        Assert.Single(Object.FindObjectsOfType<SoulItem>());
+        SlashToDeath(e);
     }
 
     [Fact]
