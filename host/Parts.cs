@@ -283,7 +283,7 @@ namespace GameHost
 
         static Transform Layer(string name, Transform parent, float z)
         {
-            var go = Obj(name, parent, 0, 1);
+            var go = Obj(name, parent);
             go.transform.localPosition = new Vector3(0, 1, z);
             go.AddComponent<SpriteRenderer>();
             return go.transform;

@@ -17,7 +17,7 @@ public class GimmicksTests : GameTest
     public void TheInputPromptFadesInAtTheStartAndAKeyShowsTheKeyboardPromptInPlaceOfThePads()
     {
         Play("stage1", Start);
-        var ui = Object.FindObjectOfType<InputSwitchUI>();
+        var ui = One<InputSwitchUI>();
         Assert.True(ui.mKeyBoardUI.activeSelf);
         Assert.False(ui.mButtonUI.activeSelf);
         Assert.Equal(1, Alpha(ui.mKeyBoardUI));
@@ -53,7 +53,7 @@ public class GimmicksTests : GameTest
     public void WestOfStage2TheLampLightsTheSwitchOpensTheDoorAndTheSpawnerSendsItsRing()
     {
         Play("stage2", "60\n");
-        var fire = Object.FindObjectOfType<stoneLight>().transform.Find("fire").gameObject;
+        var fire = One<stoneLight>().transform.Find("fire").gameObject;
         var door = Go("Map/switchDoor");
         Assert.False(fire.activeSelf);
         Assert.True(door.GetComponent<BoxCollider2D>().enabled);
@@ -62,9 +62,9 @@ public class GimmicksTests : GameTest
         Assert.True(fire.activeSelf);
         Assert.False(door.GetComponent<BoxCollider2D>().enabled);
         Assert.Contains("sound: se" + (int)SoundManager.SE.DragonDoor, Out.ToString());
-        Assert.True(GameManager.Ins.mPlayer.transform.position.x < -3.6f);   // through the doorway
+        Assert.True(P.transform.position.x < -3.6f);   // through the doorway
 
-        GameManager.Ins.mPlayer.transform.position = new Vector3(-6, 0.2f);
+        Put(-6);
         Keys("40\n");
         Assert.Empty(Object.FindObjectsOfType<EnemyAiFire>());
         Keys("30\n");

@@ -7,9 +7,7 @@ using Xunit;
 
 public class StagesTests : GameTest
 {
-    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
     static object Get(object o, string field) => o.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-    static Player Player => GameManager.Ins.mPlayer;
     static bool BossBar => GameObject.Find("Canvas/UI_BossHPBar") != null;
 
     int Count(string line) => System.Array.FindAll(Out.ToString().Split('\n'), l => l.Trim() == line).Length;
@@ -19,10 +17,6 @@ public class StagesTests : GameTest
         SteamUserStats.GetAchievement("ACH_" + n, out bool done);
         return done;
     }
-
-    /// <summary>Stands the player past stage 3's enemies, as far from the boss room as checkpoint 0 was
-    /// before they came in.</summary>
-    static void PastTheEnemies() => Player.transform.position = new Vector3(7, 0.2f, 0);
 
     static void Hit(EnemyControll boss, int times)
     {
@@ -38,9 +32,9 @@ public class StagesTests : GameTest
     {
         SteamUserStats.ClearAchievement("ACH_1");
         Play("stage2", "60\n");
-        Player.transform.position = new Vector3(15, 0.2f, 0);   // past the enemies
+        Put(15);                            // past the enemies
         Keys("280 RightArrow\n");
-        var room = Find<BossStage2Manager>();
+        var room = One<BossStage2Manager>();
         var boss = room.mBoss;
         Assert.True(room.mStartDoor.activeSelf);
         Assert.False(BossBar);
@@ -65,22 +59,22 @@ public class StagesTests : GameTest
         Assert.Equal((2, 1), (SaveManager.Ins.GetCurrentSaveInfo().StageNo, SaveManager.Ins.GetCurrentSaveInfo().CheckPoint));
         Keys("200\n300 RightArrow\n150\n");
         Assert.Contains("scene: stage3", Out.ToString());
-        Assert.Equal(new Vector2(0, 0.2f), (Vector2)Player.transform.position);
+        Assert.Equal(new Vector2(0, 0.2f), (Vector2)P.transform.position);
     }
 
     [Fact]
     public void DeathInTheStage2BossRoomRespawnsAtTheCheckpointWithTheBossReset()
     {
         Play("stage2", "60\n");
-        Player.transform.position = new Vector3(15, 0.2f, 0);   // past the enemies
+        Put(15);                            // past the enemies
         Keys("280 RightArrow\n200\n");
-        var room = Find<BossStage2Manager>();
+        var room = One<BossStage2Manager>();
         Hit(room.mBoss, 5);
-        for (int i = 0; i < 60 && !Player.IsDeath(); i++) Frames(30);
-        Assert.True(Player.IsDeath());
+        for (int i = 0; i < 60 && !P.IsDeath(); i++) Frames(30);
+        Assert.True(P.IsDeath());
 
         Keys("130\n");
-        Assert.Equal(new Vector2(17.5f, 0.2f), (Vector2)Player.transform.position);
+        Assert.Equal(new Vector2(17.5f, 0.2f), (Vector2)P.transform.position);
         Assert.Equal(20, Get(room.mBoss, "mLife"));
         Assert.Equal(Enemyst2Boss.Phase.Wait, Get(room.mBoss, "mPhase"));
         Assert.False(room.mStartDoor.activeSelf);
@@ -94,9 +88,9 @@ public class StagesTests : GameTest
     public void Stage3BossStartsTwoSecondsAfterTheDoorShuts()
     {
         Play("stage3", "60\n");
-        PastTheEnemies();
+        Put(7);                             // past the enemies, as far from the room as checkpoint 0 was
         Keys("280 RightArrow\n");
-        var room = Find<BossStage3Manager>();
+        var room = One<BossStage3Manager>();
         Assert.True(room.mStartDoor.activeSelf);
         Keys("60\n");
         Assert.Equal(EnemySt2SuperArmor.Phase.Wait, room.mBoss.mPhase);
@@ -110,9 +104,9 @@ public class StagesTests : GameTest
     {
         SteamUserStats.ClearAchievement("ACH_2");
         Play("stage3", "60\n");
-        PastTheEnemies();
+        Put(7);                             // past the enemies, as far from the room as checkpoint 0 was
         Keys("280 RightArrow\n150\n");
-        var room = Find<BossStage3Manager>();
+        var room = One<BossStage3Manager>();
         Hit(room.mBoss, 20);
         Keys("60\n");
         Assert.True(room.mBoss == null);
@@ -128,10 +122,10 @@ public class StagesTests : GameTest
     {
         Play("stage3", "60\n");
         // Past the boss room's end door.
-        Player.transform.position = new Vector3(19.5f, 0.2f, 0);
+        Put(19.5f);
         Keys("60 RightArrow\n3 UpArrow\n5\n");
-        Assert.InRange(Player.transform.position.x, 24.9f, 25.2f);
-        Assert.Equal(1, Find<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DRooms>().CurrentRoomIndex);
+        Assert.InRange(P.transform.position.x, 24.9f, 25.2f);
+        Assert.Equal(1, One<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DRooms>().CurrentRoomIndex);
         Keys("250 RightArrow\n150\n");
         Assert.DoesNotContain("scene: stage4", Out.ToString());
         Keys("3 UpArrow\n150\n");
@@ -145,14 +139,14 @@ public class StagesTests : GameTest
         SteamUserStats.ClearAchievement("ACH_3");
         Play("stage4", "60\n280 RightArrow\n90\n");
         Assert.Equal(TextManager.Ins.GetConvesetionText(8), TextOf("Canvas/Conversation/window/text"));
-        Assert.True(Player.IsOpenUI());
+        Assert.True(P.IsOpenUI());
         Keys("1 Z\n10\n1 Z\n10\n1 Z\n30\n");
         Assert.Null(TextOf("Canvas/Conversation/window/text"));
-        Assert.False(Player.IsOpenUI());
+        Assert.False(P.IsOpenUI());
         Assert.True(BossBar);
         Assert.Equal(1, Count("sound: bgm4"));
 
-        Hit(Find<EnemyAIMurasaki>(), 25);
+        Hit(One<EnemyAIMurasaki>(), 25);
         Keys("300\n");
         Assert.Equal(TextManager.Ins.GetConvesetionText(11), TextOf("Canvas/Conversation/window/text"));
         Assert.False(Achieved(3));
@@ -186,8 +180,8 @@ public class StagesTests : GameTest
         Assert.Contains("scene: title", Out.ToString());
         Keys("5\n");
         Assert.True(Title.Ins.IsOpen());
-        Assert.Equal(new Vector2(0, 0.2f), (Vector2)Player.transform.position);
-        Assert.False(Player.IsControll());
+        Assert.Equal(new Vector2(0, 0.2f), (Vector2)P.transform.position);
+        Assert.False(P.IsControll());
     }
 
     [Fact]
@@ -196,7 +190,7 @@ public class StagesTests : GameTest
         ES3.Save("Slot1", new SaveManager.SaveInfo { StageNo = 2, CheckPoint = 1, HPLevel = 1, Money = 7 });
         Play("stage1", "90\n1 Z\n20\n1 Z\n200\n");
         Assert.Contains("scene: stage2", Out.ToString());
-        Assert.Equal(new Vector2(17.5f, 0.2f), (Vector2)Player.transform.position);
-        Assert.Equal((6, 7), (Player.GetLife(), Player.GetParam().GetMoney()));
+        Assert.Equal(new Vector2(17.5f, 0.2f), (Vector2)P.transform.position);
+        Assert.Equal((6, 7), (P.GetLife(), P.GetParam().GetMoney()));
     }
 }
