@@ -109,9 +109,8 @@ public class BossStage3Manager : MonoBehaviour
 
             mState = State.Wait;
             mStartDoor.SetActive(false);
+            mBoss.gameObject.transform.position = mStartPos.transform.position;
         }
-
-        mBoss.gameObject.transform.position = mStartPos.transform.position;
     }
 
     private enum State

@@ -157,7 +157,7 @@ public class Controller2D : RaycastController
                 }// i == 0
 
 
-                if (!collisions.climbingSlope)
+                if (!collisions.climbingSlope || slopeAngle > maxClimbAngle)
                 {
                     moveAmount.x = (hit.distance - skinWidth) * directionX;
                     rayLength = hit.distance;
@@ -318,7 +318,7 @@ public class Controller2D : RaycastController
 
                 if (slopeAngle != collisions.slopeAngle)
                 {
-                    moveAmount.x = (hit.distance) * skinWidth * directionX;
+                    moveAmount.x = (hit.distance - skinWidth) * directionX;
                     collisions.slopeAngle = slopeAngle;
                 }
             }

@@ -125,10 +125,9 @@ public class EffectManger : MonoBehaviour
         GameObject obj = null;
         Vector3 pos = info.trans.position;
         Vector3 scale = info.trans.localScale;
-        // Types without a case (None, RockCrasch) leave obj null, and the scale assignment below
-        // then throws.
         switch (info.type)
         {
+            case EffectType.None: return null;
             case EffectType.Slash:       obj =  Util.Instans(mSlash01,pos);break;
             case EffectType.Splash:     obj = Util.Instans(mSplashEff,pos);break;
             case EffectType.Explotion:  obj = Util.Instans(mExplotion,pos);break;
@@ -137,6 +136,7 @@ public class EffectManger : MonoBehaviour
             case EffectType.CircleAttract: obj = Util.Instans(mCircleAttract, pos); break;
             case EffectType.ExplotionSmokeGreen: obj = Util.Instans(mSmokeA, pos); break;
             case EffectType.RockDebris: obj = Util.Instans(mRockDebris, pos); break;
+            case EffectType.RockCrasch: obj = Util.Instans(mRockParticle, pos); break;
             case EffectType.UnitLifeFire: obj = Util.Instans(mFireLit, pos); break;
             case EffectType.AtkWarning: obj = Util.Instans(mPreAtkEffect, pos); break;
             case EffectType.Slash03: obj = Util.Instans(mSlash03, pos); 

@@ -93,14 +93,14 @@ public class EnemyAIEye : EnemyControll
                         AddVelocity(new Vector2(mAtkDir * 2, 0));
                         break;
                     }
-                    else
+                    else if (mIsSuperArmor)
                     {
-                        // The Atk state ends when the animation ends; it can also end on the same
-                        // frame the trigger was set, before the animator has switched states.
+                        // The Atk state ends when the animation that set super armor ends, not while
+                        // the animator is still on its way from Default to Atk.
                         mIsSuperArmor = false;
                         mState = State.Default;
-                        break;
                     }
+                    break;
 
 
 

@@ -66,7 +66,9 @@ public class EnemyAILeftRight : EnemyControll
                     case EyeMode.Range:
                         Vector3 player = transform.position;
                         // Inclusive bounds: reaching the boundary exactly does not trigger a turn.
-                        if (mLeftSidePos.x <= player.x && mRightSidePos.x >= player.x)
+                        // Outside them it turns only while it still heads away from the range.
+                        if (mLeftSidePos.x <= player.x && mRightSidePos.x >= player.x ||
+                            (player.x < mLeftSidePos.x) == (mPlayerDir.x > 0))
                         {
                             return;
                         }

@@ -259,8 +259,11 @@ public class EnemyAIMurasakiBunshin : EnemyControll
             pos = rayPos + vec;
 
             // A second cast of half the range past the first hit keeps the clone from landing
-            // inside a further obstacle.
+            // inside a further obstacle. It starts inside the first hit, which it must not meet again.
+            bool startIn = Physics2D.queriesStartInColliders;
+            Physics2D.queriesStartInColliders = false;
             hit = Physics2D.Raycast(rayPos,vecR,halfRange, mFlashSlashMask);
+            Physics2D.queriesStartInColliders = startIn;
             if (hit)
             {
                 // Stops half a unit short of that second hit, on the near side.

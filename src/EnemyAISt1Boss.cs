@@ -31,6 +31,8 @@ public class EnemyAISt1Boss : EnemyControll
     {
         switch (mState)
         {
+            case State.Wait:
+                break;
             default:
             case State.Default:
                 SetDirectionalInput(new Vector2(0, 0));

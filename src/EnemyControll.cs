@@ -427,6 +427,7 @@ public class EnemyControll : MonoBehaviour
     /// <param name="f"></param>
     public void SetDamageCollition(bool f)
     {
+        if (!mBodyCol) return;
         if (f)
         {
             mBodyCol.EnableCollider(true);
@@ -681,11 +682,11 @@ public class EnemyControll : MonoBehaviour
             SetBossHP(mLife);
             IsHit = true;
         }
-        if (mHpManager != null)
+        if (mHpManager != null && !isBreakFlag)
         {
             mHpManager.Damage((int) damegeVal);
         }
-        if (mHpBarManager != null)
+        if (mHpBarManager != null && !isBreakFlag)
         {
             mHpBarManager.Damage(damegeVal);
         }
@@ -729,7 +730,7 @@ public class EnemyControll : MonoBehaviour
         //先行してcolliderをoffする
         if (mBodyCol)
         {
-            mBodyCol.enabled = false;
+            mBodyCol.EnableCollider(false);
         }
 
         SoundManager.Ins.EnemyDeathSE();

@@ -256,7 +256,6 @@ public class EnemySt2SuperArmor : EnemyControll
         {
             return;
         }
-        mPhase = Phase.Mode4;
         //接敵中
         if (mPhase == Phase.Mode1)
         {

@@ -774,9 +774,8 @@ public class Enemyst2Boss : EnemyControll
     public void CircleShot(Transform trans)
     {
         float rot = 0.0f;
-        // The loop runs nine times, so the first and last bullets both land at 45 degrees on the
-        // same heading.
-        for (int i = 0; i <= 8; i++)
+        // Eight bullets, 45 degrees apart.
+        for (int i = 0; i < 8; i++)
         {
             GameObject obj = Util.Instans(GameManager.Ins.mHukiyaBullet, trans.position);
             Vector2 vec = mShotTransList[mShotPosNo].position;

@@ -119,7 +119,7 @@ public class FadePanel : MonoBehaviour
         if (mMainImage != null)
         {
             mMainImage.enabled = true;
-            mIsFadeInEnd = false;
+            mIsFadeOutEnd = false;
             Color col = mMainImage.color;
             col.a = 1;
             mMainImage.color = col;

@@ -60,6 +60,7 @@ public class InputSwitchUI : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D collision)
     {
+        if (collision.tag != "Player") return;
         DOTween.ToAlpha(() => mButtonSp.color, a => mButtonSp.color = a, 0.0f, 0.3f);
         DOTween.ToAlpha(() => mKeySp.color, a => mKeySp.color = a, 0.0f, 0.3f);
 

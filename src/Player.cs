@@ -694,7 +694,7 @@ public class Player : Character
     // 死亡時にplayerからよぶととめられてる
     public void Recovery(int val, bool animeHide = false)
     {
-        mLIFE++;
+        mLIFE += val;
         if (mMaxLIFE <= mLIFE)
         {
             mLIFE = mMaxLIFE;

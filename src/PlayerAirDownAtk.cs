@@ -24,6 +24,7 @@ public class PlayerAirDownAtk : PlayerAbility
                     0, 1f,Player.AtkType.Default );
 
                 mState.ChangeState(PlayerStateMachine.State.air_downAtk1,true,1);
+                returnSec = 0f;
             }
         }
     }
@@ -37,8 +38,8 @@ public class PlayerAirDownAtk : PlayerAbility
 
         if (mPlayer.mMove.IsGround() &&player.GetState() == PlayerStateMachine.State.air_downAtk1)
         {
-            // The timer only runs while grounded in this state; it resets once it fires, not when
-            // the state is left early.
+            // The timer only runs while grounded in this state; it resets once it fires and when a
+            // down attack starts.
             returnSec += Time.deltaTime;
 
             if( returnSec >= 0.5f )

@@ -61,13 +61,6 @@ public class PlayerDash : PlayerAbility
     {
         Player player = mPlayer;
         if (mIsDash) return;
-        mIsDash = true;
-        // The dodge layer is set before the air-dash check, so a refused second air dash still
-        // starts the dodge and the cooldown.
-        mPlayer.mDamage.DodgeLayer();
-
-        mDodgeTime = DODGE_TIME;
-        mCoolTime = COOL_TIME;
 
         if (!player.mMove.controller.collisions.below)
         {
@@ -85,6 +78,14 @@ public class PlayerDash : PlayerAbility
         {
             mState.ChangeState(PlayerStateMachine.State.dash, true, mDashAnimTime);
         }
+        // The dodge and the cooldown start only once the dash is sure, so a refused second air
+        // dash gives neither.
+        mIsDash = true;
+        mPlayer.mDamage.DodgeLayer();
+
+        mDodgeTime = DODGE_TIME;
+        mCoolTime = COOL_TIME;
+
         player.mGhostSprite.trailSize = 5;
         player.mMove.SetDashDir(true);
 

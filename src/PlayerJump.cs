@@ -97,6 +97,8 @@ public class PlayerJump : PlayerAbility
         else
         {
             mMove.SetDirectionalInput(dir);
+            // A release still ends the jump when one of the returns below skips its branch.
+            if (mInput.IsButtonUpJump(true)) mIsJump = false;
             // Holding down blocks jumping, which leaves down for squat and the down attack.
             if( mInput.GetInputVector(true).y < 0 )
             {

@@ -63,6 +63,7 @@ public class PlayerShotUnit : MonoBehaviour
     public void SetPos(Transform trans)
     {
         mState = State.shot;
+        mReturnCounter = 1;
         mShotLocater = trans;
         this.transform.position = trans.position;
     }

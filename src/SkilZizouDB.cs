@@ -129,6 +129,8 @@ public class SkilZizouDB : MonoBehaviour
     // Update is called once per frame
     void Update ()
     {
+        // The menu reads no input while it is hidden.
+        if (!mUIMoneyObj.activeSelf) return;
         PlayerInputManger input = GameManager.Ins.mInput;
 
 

@@ -280,7 +280,8 @@ public class StatuUpManager : MonoBehaviour
                             {
                                 // Set before PriceSet, which then overwrites this label when
                                 // TextManager exists.
-                                mTexts[2].text = TextManager.Ins.GetWord(13);
+                                if (TextManager.Ins != null)
+                                    mTexts[2].text = TextManager.Ins.GetWord(13);
                                 player.GetParam().SubMoney(price);
                                 status.SetMoney(player.GetParam().GetMoney());
 

@@ -28,7 +28,7 @@ public class StatusUIManager : MonoBehaviour
 
     private bool mIsSetItem;
 
-    GameObject mShopPanelObj;
+    public GameObject mShopPanelObj;
 
     GameObject mControllInfo;
     public GameObject GetControllInfo()

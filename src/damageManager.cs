@@ -37,9 +37,8 @@ public class damageManager : MonoBehaviour
     /// <param name="spriteColor">スプライトの色</param>
     public void CreateDamage(float num, Vector2 pos, Color spriteColor)
     {
-        // Digit count comes from the float's string form, so a fraction like 12.5 counts 4
-        // characters and overruns the offset table; whole values up to 3 digits are expected.
-        int numDigit = (int)(num).ToString().Length;//桁数を取得する
+        // Digit count comes from the whole part, so a fraction like 12.5 counts 2 digits.
+        int numDigit = ((int)num).ToString().Length;//桁数を取得する
 
         GameObject[] numberArray = new GameObject[numDigit];
         float[] offset = new float[numDigit];
@@ -59,6 +58,11 @@ public class damageManager : MonoBehaviour
             offset[0] = pos.x + 0.15f;
             offset[1] = pos.x;
             offset[2] = pos.x - 0.15f;
+        }
+        if (numDigit > 3)
+        {
+            // 0.15 apart and centred on pos.x, as three digits are.
+            for (int i = 0; i < numDigit; i++) offset[i] = pos.x + 0.15f * ((numDigit - 1) / 2f - i);
         }
 
         // Digits are created hidden and positioned first, then revealed in the second loop once
@@ -88,7 +92,7 @@ public class damageManager : MonoBehaviour
     }
     public void CreateShopVal(int num, Vector2 pos, Transform parent)
     {
-        // Int version: same layout, but digits beyond 3 get no offset and stay at 0 x.
+        // Int version: same layout.
         int numDigit = (int)(num).ToString().Length;//桁数を取得する
 
         GameObject[] numberArray = new GameObject[numDigit];
@@ -110,6 +114,11 @@ public class damageManager : MonoBehaviour
             offset[0] = pos.x + 0.15f;
             offset[1] = pos.x;
             offset[2] = pos.x - 0.15f;
+        }
+        if (numDigit > 3)
+        {
+            // 0.15 apart and centred on pos.x, as three digits are.
+            for (int i = 0; i < numDigit; i++) offset[i] = pos.x + 0.15f * ((numDigit - 1) / 2f - i);
         }
 
         for (int i = 0; i < numDigit; i++)
@@ -142,12 +151,13 @@ public class damageManager : MonoBehaviour
                  num2 = num % 10;
                 numberArray[1].GetComponent<SpriteRenderer>().sprite = mFrameNumber[num2];
             }
-            if (i == 2)
+            // The third digit and each one beyond it.
+            if (i >= 2)
             {
-                numberArray[2].SetActive(true);
+                numberArray[i].SetActive(true);
                 num /= 10;
                 num3 = num % 10;
-                numberArray[2].GetComponent<SpriteRenderer>().sprite = mFrameNumber[num3];
+                numberArray[i].GetComponent<SpriteRenderer>().sprite = mFrameNumber[num3];
             }
         }
     }

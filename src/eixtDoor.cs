@@ -15,16 +15,18 @@ public class eixtDoor : MonoBehaviour
     }
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        // Any collider, not only the player, sets or clears the player's shop-hit flag.
+        if (collision.tag != "Player") return;
         GameManager.Ins.mPlayer.isShopHit = true;
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
+        if (collision.tag != "Player") return;
         GameManager.Ins.mPlayer.isShopHit = false;
     }
     private void OnTriggerStay2D(Collider2D collision)
     {
-        // Stay keeps the flag true while overlapping, countering an exit from another collider.
+        if (collision.tag != "Player") return;
+        // Stay keeps the flag true while the player overlaps.
         GameManager.Ins.mPlayer.isShopHit = true;
     }
 }

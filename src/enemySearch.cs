@@ -85,5 +85,9 @@ public class EnemySearch : MonoBehaviour
             mIsSearch = false;
 
         }
+        if (IsCounterBulletType(collision))
+        {
+            mIsBullet = false;
+        }
     }
 }

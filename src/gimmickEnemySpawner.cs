@@ -20,9 +20,8 @@ public class GimmickEnemySpawner : MonoBehaviour
         for (int i = 0; i <= 10; i++)
         {
             angle[i] = gammma;
-            // Step is 36 but Sin and Cos take radians, so spawns are not evenly spaced on the
-            // circle; slot 10 repeats the cycle past slot 9.
-            float n = 360.0f / (float)10;
+            // Step is 36 degrees, in radians for Sin and Cos; slot 10 comes round to slot 0's place.
+            float n = 360.0f / (float)10 * Mathf.Deg2Rad;
             Vector3 pos = new Vector3(Mathf.Sin(gammma), Mathf.Cos(gammma), 0);
             gammma += n;
             GameObject old = EnemyManager.Ins.GetTypeEnemyPref(EnemyManager.EType.FIREBALL);

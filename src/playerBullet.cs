@@ -20,7 +20,8 @@ public class playerBullet : MonoBehaviour
         if (col.tag == "crashObj")
         {
             // Treasure boxes do not consume the bullet. It keeps flying.
-            col.gameObject.GetComponent<TreasureBox>().Action();
+            TreasureBox box = col.gameObject.GetComponent<TreasureBox>();
+            if (box != null) box.Action();
         }
 
         if (col.tag == "block") { Destroy(this.gameObject); }

@@ -105,11 +105,11 @@ public class restArea : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs for any collider leaving, not just the player, and resets the menu state and prompt
-    /// either way.
+    /// The player leaving resets the menu state and prompt.
     /// </summary>
     void OnTriggerExit2D(Collider2D collision)
     {
+        if (collision.tag != "Player") return;
         mState = state.wait;
         GameManager.Ins.mPlayer.OpenUI(false);
         // Null-conditional, since the status UI may already be gone when the exit fires during

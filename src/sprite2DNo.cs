@@ -32,8 +32,11 @@ public class sprite2DNo : MonoBehaviour
     public void SetNumber(float num)
     {
         // Length is taken before the negative check; a negative sign would otherwise add a digit.
-        int numDigit = (int)(num).ToString().Length;//エネミーの桁数を取得する
+        // The fraction is dropped first, so it adds no digits.
+        int numDigit = ((int)num).ToString().Length;//エネミーの桁数を取得する
         if (num < 0)return;
+        // Digits the new number does not have are hidden.
+        foreach (GameObject digit in mNumberList) digit.SetActive(false);
 
         for (int i = 0; i < numDigit; i++)
         {

@@ -27,6 +27,8 @@ public class AudioAndFadeTests : GameTest
         Frames(40);
         Assert.True(panel.IsFadeOutEnd());
         Assert.True(image.color.a < 0);
+        panel.FadeOut();
+        Assert.False(panel.IsFadeOutEnd());
     }
 
     [Fact]

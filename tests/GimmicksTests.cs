@@ -11,6 +11,7 @@ public class GimmicksTests : GameTest
 
     static GameObject Go(string path) => GameObject.Find(path);
     static float X(string path) => Go(path).transform.position.x;
+    static float Angle(EnemyAiFire f) => Mathf.Atan2(f.transform.position.x + 6, f.transform.position.y - 0.5f) * Mathf.Rad2Deg;
     static float Alpha(GameObject prompt) => prompt.GetComponent<SpriteRenderer>().color.a;
 
     [Fact]
@@ -70,6 +71,9 @@ public class GimmicksTests : GameTest
         Keys("30\n");
         var ring = Object.FindObjectsOfType<EnemyAiFire>();
         Assert.Equal(11, ring.Length);
+        // An even ring: the wisps stand 36 degrees apart round the spawner.
+        float first = Angle(ring[0]);
+        Assert.All(ring, f => Assert.InRange(Mathf.Repeat(Angle(f) - first + 1, 36), 0, 2));
         float radius = ring.Max(f => Vector2.Distance(f.transform.position, new Vector2(-6, 0.5f)));
         Keys("30\n");
         Assert.True(ring.Max(f => Vector2.Distance(f.transform.position, new Vector2(-6, 0.5f))) < radius);

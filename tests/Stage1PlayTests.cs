@@ -65,6 +65,12 @@ public class Stage1PlayTests : GameTest
         Assert.NotEqual(PlayerStateMachine.State.air_dash, P.GetState());
         Keys("60\n");
         Assert.True(P.mMove.IsGround());
+
+        // Once the cooldown is over, a refused second air dash gives no dodge either.
+        Put(0, 3);
+        Keys("1 LeftShift\n40\n1 LeftShift\n");
+        Assert.False(P.mMove.IsGround());
+        Assert.NotEqual(LayerMask.NameToLayer("PlayerDodge"), P.mDamage.gameObject.layer);
     }
 
     [Fact]
@@ -115,11 +121,13 @@ public class Stage1PlayTests : GameTest
     {
         Play("stage1", Start);
         var fly = One<EnemyAIFly>();
+        var body = fly.transform.Find("bodyColl").GetComponent<BoxCollider2D>();
         Put(8.7f);
         Keys("16 Z\n1 X\n12\n1 X\n");
         Assert.Equal(PlayerStateMachine.State.air_atk, P.GetState());
         Keys("20\n");
         Assert.True(fly.IsDeath());         // two air hits on the flyer
+        Assert.False(body.enabled);         // its body stopped touching as it died
         Assert.True(Pos.y > 0.7f);          // a hit holds the player up a moment
         Keys("60\n");
 
@@ -210,6 +218,16 @@ public class Stage1PlayTests : GameTest
         Keys("20\n");
         Assert.Equal(4, P.GetLife());
         Assert.True(patrol.IsDeath());
+    }
+
+    [Fact]
+    public void APatrolOutsideItsRangeWalksBackIntoIt()
+    {
+        Play("stage1", Start);
+        var patrol = One<EnemyAILeftRight>();
+        patrol.transform.position = new Vector3(3.9f, patrol.transform.position.y);   // its range is x 2.4 to 3.6
+        Keys("90\n");
+        Assert.InRange(patrol.transform.position.x, 2.4f, 3.6f);
     }
 
     [Fact]

@@ -96,7 +96,9 @@ public class StagesTests : GameTest
         Assert.Equal(EnemySt2SuperArmor.Phase.Wait, room.mBoss.mPhase);
         Keys("60\n");
         Assert.True(BossBar);
-        Assert.NotEqual(EnemySt2SuperArmor.Phase.Wait, room.mBoss.mPhase);
+        Assert.Equal(EnemySt2SuperArmor.Phase.Mode1, room.mBoss.mPhase);
+        Hit(room.mBoss, 5);                 // life 15, below the first step of 16
+        Assert.Equal(EnemySt2SuperArmor.Phase.Mode3, room.mBoss.mPhase);
     }
 
     [Fact]
