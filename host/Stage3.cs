@@ -58,8 +58,9 @@ namespace GameHost
             Stage2.Timeline(room.transform, -2.4f, new[] { room }, new[] { "BattleStart" });
         }
 
-        /// <summary>EnemySt2SuperArmor: chases, melees twice, backsteps into a tackle and leaps onto
-        /// the player with shockwaves (the AI keeps to its fourth phase). Its shield ("arm") stays off.</summary>
+        /// <summary>EnemySt2SuperArmor: chases, melees and backsteps; as its life falls it backsteps into
+        /// a tackle, then melees twice and leaps onto the player with shockwaves. Its shield ("arm")
+        /// stays off.</summary>
         static EnemySt2SuperArmor Boss(Transform room, BossKillFade fade)
         {
             var boss = BossPrefabs.Body<EnemySt2SuperArmor>("St3Boss", room, 2, 0.3f, 0.4f, 0.6f, "St2SuperArmor", 12, 0.8f);

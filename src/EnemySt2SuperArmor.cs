@@ -352,6 +352,11 @@ public class EnemySt2SuperArmor : EnemyControll
                 break;
             case State.Atk:
                 {
+                    // The swing ends once the "atk" animation has left.
+                    if (!IsAnime("atk"))
+                    {
+                        mState = State.Default;
+                    }
                 }
                 break;
             case State.Search:
@@ -489,6 +494,10 @@ public class EnemySt2SuperArmor : EnemyControll
                     switch (mSubState)
                     {
                         case SubState.Melee:
+                            if (!IsAnime("atk"))
+                            {
+                                mState = State.Default;
+                            }
                             break;
                         case SubState.Tackle:
                             {

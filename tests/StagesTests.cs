@@ -97,6 +97,10 @@ public class StagesTests : GameTest
         Keys("60\n");
         Assert.True(BossBar);
         Assert.Equal(EnemySt2SuperArmor.Phase.Mode1, room.mBoss.mPhase);
+        // After its first swing it fights on.
+        Until(() => room.mBoss.mState == EnemyControll.State.Atk);
+        Until(() => room.mBoss.mState != EnemyControll.State.Atk, 180);
+        Assert.NotEqual(EnemyControll.State.Atk, room.mBoss.mState);
         Hit(room.mBoss, 5);                 // life 15, below the first step of 16
         Assert.Equal(EnemySt2SuperArmor.Phase.Mode3, room.mBoss.mPhase);
     }
