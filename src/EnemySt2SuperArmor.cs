@@ -117,7 +117,7 @@ public class EnemySt2SuperArmor : EnemyControll
     }
     public void BattleStart()
     {
-        SoundManager.Ins.PlayBGM(1);
+        SoundManager.Ins.PlayBGM((int)SoundManager.AudioID.BGM02_BOSS);
 
         // Only the first call from Wait starts phase 1 and sets the boss HP bar. Later calls only
         // replay the music.
@@ -128,7 +128,7 @@ public class EnemySt2SuperArmor : EnemyControll
             {
                 StatusUIManager.Ins.SetBossMaxHP(mLife);
             }
-            SoundManager.Ins.PlayBGM(1);
+            SoundManager.Ins.PlayBGM((int)SoundManager.AudioID.BGM02_BOSS);
         }
 
     }
@@ -166,10 +166,9 @@ public class EnemySt2SuperArmor : EnemyControll
     /// </summary>
     public void ShockWave(float dir)
     {
-        bool func = false;
         GameObject obj = Util.Instans(GameManager.Ins.mShockWave, mShotTrans.position);
         obj.GetComponent<EnemyBullet>().OnPlaySE = false;
-        obj.GetComponent<EnemyBullet>().Setup((float)mAtk, -dir * mBulletSpeed, 10, func);
+        obj.GetComponent<EnemyBullet>().Setup(mAtk, -dir * mBulletSpeed, 10, false);
         obj.transform.localScale = new Vector3(-dir, 1, 1);
     }
     private void Awake()
@@ -554,7 +553,7 @@ public class EnemySt2SuperArmor : EnemyControll
                         }
                         else if (ramdom == 3)
                         {
-                            PreShcokWave(true);
+                            PreShockWave(true);
                         }
                     }
                 }
@@ -591,7 +590,7 @@ public class EnemySt2SuperArmor : EnemyControll
                                     else
                                     {
                                         mAtkCount--;
-                                        DobuleMellee();
+                                        DoubleMellee();
                                     }
                                 }
                             }
@@ -687,7 +686,7 @@ public class EnemySt2SuperArmor : EnemyControll
     /// Same as PreMellee, but the wind-up is zero and there is no effect, so the second hit follows
     /// at once.
     /// </summary>
-    private void DobuleMellee()
+    private void DoubleMellee()
     {
         mSubState = SubState.Melee;
         mState = State.PreparaAtk;
@@ -751,7 +750,7 @@ public class EnemySt2SuperArmor : EnemyControll
         }
     }
 
-    private void PreShcokWave(bool isTargetMode)
+    private void PreShockWave(bool isTargetMode)
     {
         // Turns to face the player; the return value is not used.
         PlayerSetDirGetDir();
@@ -763,7 +762,7 @@ public class EnemySt2SuperArmor : EnemyControll
         // If isTargetMode is false, the previous target position is reused.
         if (isTargetMode)
         {
-            mJumpTargetPos = GameManager.Ins.mPlayerObj.transform.position; ;
+            mJumpTargetPos = GameManager.Ins.mPlayerObj.transform.position;
         }
         // The target sits 1 unit above the player's position.
         mJumpTargetPos.y = mJumpTargetPos.y + 1;
