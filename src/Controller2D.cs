@@ -34,9 +34,9 @@ public class Controller2D : RaycastController
         base.Start();
         collisions.faceDir = 1;
 
-        var tmp = transform.position;
-        tmp.z = 0;
-        transform.position = tmp;
+        var position = transform.position;
+        position.z = 0;
+        transform.position = position;
     }
 
     /*
@@ -93,10 +93,10 @@ public class Controller2D : RaycastController
     void OneStepCollisions(ref Vector2 moveAmount)
     {
         float directionX = collisions.faceDir;
-        Vector2 raycastOrigin = new Vector2(0, -1);
+        Vector2 rayDirection = new Vector2(0, -1);
         Vector2 charPos = this.transform.position;
         charPos.x += directionX * coll.bounds.size.x * 1.2f;
-        if (Physics2D.Raycast(charPos, raycastOrigin, 0.1f, collisionMask))
+        if (Physics2D.Raycast(charPos, rayDirection, 0.1f, collisionMask))
         {
             collisions.oneStepBelow = true;
         }

@@ -51,9 +51,9 @@ namespace Com.LuisPedroFonseca.ProCamera2D
             GameObject target = GameObject.Find("Player");
             PlayerPos = new Vector3(target.transform.position.x, target.transform.position.y, -1);
 
-            CameraTarget C = new CameraTarget();
-            C.TargetTransform = target.transform;
-            mProCam.CameraTargets.Add(C);
+            CameraTarget cameraTarget = new CameraTarget();
+            cameraTarget.TargetTransform = target.transform;
+            mProCam.CameraTargets.Add(cameraTarget);
 
             // With noLeap the camera is not snapped and follows from where it is.
             if (!noLeap)
