@@ -33,7 +33,7 @@ public class EnemyAIFly : EnemyControll
 						break;
 					}
 
-					float mDir = PlayerSetDirGetDir();
+					PlayerSetDirGetDir();
 
 					//範囲内に入ったら攻撃開始
 					if (mAtkRange.mIsSearch)
@@ -92,12 +92,12 @@ public class EnemyAIFly : EnemyControll
 
 	public void Shot()
 	{
-		bool tBoil = false;
+		bool tIsHoming = false;
 
 		//移動量
-		Vector3 tTargetPos = this.transform.Find("shotPos").transform.position;
+		Vector3 tShotPos = this.transform.Find("shotPos").transform.position;
 		
-		GameObject obj = Util.Instans(GameManager.Ins.mHukiyaBullet, tTargetPos);
+		GameObject obj = Util.Instans(GameManager.Ins.mHukiyaBullet, tShotPos);
 
 		// The aim is taken from the muzzle's owner toward the player's centre and flattened to 2D.
 		// It is normalised so that mBulletSpeed alone sets how fast the dart travels.
@@ -107,7 +107,7 @@ public class EnemyAIFly : EnemyControll
 		EnemyBullet tBullet = obj.GetComponent<EnemyBullet>();
 		// Damage varies from mAtk to mAtk + 4, because the integer Random.Range excludes its upper
 		// bound.
-		tBullet.Setup(mAtk + Random.Range(0, 5), -this.transform.localScale.x * mBulletSpeed, 2.0f, tBoil);
+		tBullet.Setup(mAtk + Random.Range(0, 5), -this.transform.localScale.x * mBulletSpeed, 2.0f, tIsHoming);
 		tBullet.SetDir(vec * mBulletSpeed);
 		obj.transform.localScale = this.transform.localScale;
 	}

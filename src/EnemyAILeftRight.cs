@@ -64,11 +64,11 @@ public class EnemyAILeftRight : EnemyControll
                         }
                         break;
                     case EyeMode.Range:
-                        Vector3 player = transform.position;
+                        Vector3 pos = transform.position;
                         // Inclusive bounds: reaching the boundary exactly does not trigger a turn.
                         // Outside them it turns only while it still heads away from the range.
-                        if (mLeftSidePos.x <= player.x && mRightSidePos.x >= player.x ||
-                            (player.x < mLeftSidePos.x) == (mPlayerDir.x > 0))
+                        if (mLeftSidePos.x <= pos.x && mRightSidePos.x >= pos.x ||
+                            (pos.x < mLeftSidePos.x) == (mPlayerDir.x > 0))
                         {
                             return;
                         }
