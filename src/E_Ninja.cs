@@ -61,9 +61,8 @@ public class E_Ninja : EnemyControll
                                     mState = State.PreparaAtk;
 
                                     ResetPreAtkTime();
-                                    Vector3 tOffset = mPreAtkEffPos.transform.position;
                                     // The wind-up effect is removed after 2 s.
-                                    Destroy(Util.Instans(GameManager.Ins.mPreAtkEffect, tOffset), 2.0f);
+                                    Destroy(Util.Instans(GameManager.Ins.mPreAtkEffect, mPreAtkEffPos.transform.position), 2.0f);
                                 }
                             }
                         }
