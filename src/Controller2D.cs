@@ -343,7 +343,7 @@ public class Controller2D : RaycastController
     {
         public bool above, below;
         public bool left, right;
-        public bool oldLeft, oldRihgt;
+        public bool oldLeft, oldRight;
         public bool oneStepBelow;
         public bool climbingSlope;
         public bool descendingSlope;
