@@ -139,7 +139,7 @@ public class EnemyControll : MonoBehaviour
 
     [Tooltip("弾速度")]
     public float mBulletSpeed = 1.0f;
-    private Vector2 mAddThorwVec = new Vector2(1.0f, 1.0f);
+    private Vector2 mAddThrowVec = new Vector2(1.0f, 1.0f);
         
 
     protected int mLife = 1;
@@ -249,25 +249,25 @@ public class EnemyControll : MonoBehaviour
             mMaterial = mSpRender.material;
             mColor = mSpRender.color;
         }
-        Transform tmp = transform.Find("hpPos");
-        if (tmp != null)
+        Transform hpPos = transform.Find("hpPos");
+        if (hpPos != null)
         {
-            mHpManager = tmp.GetComponent<enemyHPBlockManager>();
+            mHpManager = hpPos.GetComponent<enemyHPBlockManager>();
         }
-        Transform tmpBar = transform.Find("HpBarParent");
-        if (tmpBar != null)
+        Transform hpBarParent = transform.Find("HpBarParent");
+        if (hpBarParent != null)
         {
-            mHpBarManager = tmpBar.GetComponent<HpBarManager>();
+            mHpBarManager = hpBarParent.GetComponent<HpBarManager>();
         }
-        Transform tmp2 = transform.Find("atkRange");
-        if (tmp2 != null)
+        Transform atkRange = transform.Find("atkRange");
+        if (atkRange != null)
         {
-            mAtkRange = tmp2.GetComponent<EnemySearch>();
+            mAtkRange = atkRange.GetComponent<EnemySearch>();
         }
-        Transform tmp3 = transform.Find("searchCol");
-        if (tmp3 != null)
+        Transform searchCol = transform.Find("searchCol");
+        if (searchCol != null)
         {
-            mPlayerSearch = tmp3.GetComponent<EnemySearch>();
+            mPlayerSearch = searchCol.GetComponent<EnemySearch>();
         }else{
             Debug.Log("Not Found:" + gameObject);
         }
@@ -310,10 +310,10 @@ public class EnemyControll : MonoBehaviour
         {
             mAtkCol = transform.Find("atkCol").GetComponent<enemyAtkCol>();
         }
-        Transform tmp = transform.Find("bodyColl");
-        if (tmp != null)
+        Transform bodyColl = transform.Find("bodyColl");
+        if (bodyColl != null)
         {
-            mBodyCol = tmp.GetComponent<enemyAtkCol>();
+            mBodyCol = bodyColl.GetComponent<enemyAtkCol>();
         }
 
         mPreAtkSec = PreAtkSec;
@@ -337,7 +337,7 @@ public class EnemyControll : MonoBehaviour
                 // ResetPreAtkTime runs.
                 PreAtkSec = 0.5f;
                 gravity = -7.0f;
-                mAddThorwVec = new Vector2(2.0f, 1.5f);
+                mAddThrowVec = new Vector2(2.0f, 1.5f);
                 break;
             case EnemyManager.EType.FIREBALL:
                 mAtk = 5;
@@ -383,7 +383,7 @@ public class EnemyControll : MonoBehaviour
                 // the 0.4 scale used in Init. With h=0.1 and t=0.2 that gives -5.0 and 1.0.
                 gravity = -(2 * maxJumpHeight) / Mathf.Pow(timeToJumpApex, 2);
                 maxJumpVelocity = Mathf.Abs(gravity) * timeToJumpApex;
-                mAddThorwVec = new Vector2(1.5f, 1.5f);
+                mAddThrowVec = new Vector2(1.5f, 1.5f);
             break;
 
             case EnemyManager.EType.Umbrella:
@@ -393,7 +393,7 @@ public class EnemyControll : MonoBehaviour
                 mAtkCol.SetAtkInfo(enemyAtkCol.damageType.triger, Player.DamageType.nromal);
                 mAirFriction = 0.5f;
                 gravity = -7.0f;
-                mAddThorwVec = new Vector2(2.0f, 1.5f);
+                mAddThrowVec = new Vector2(2.0f, 1.5f);
                 PreAtkSec = 1.0f;
                 mIsSuperArmor = true;
             break;
@@ -530,36 +530,36 @@ public class EnemyControll : MonoBehaviour
 
     public float GetPlayerDir()
     {
-        Vector2 tmp = transform.position - GameManager.Ins.mPlayerObj.transform.position;
-        tmp.y = 1;
+        Vector2 direction = transform.position - GameManager.Ins.mPlayerObj.transform.position;
+        direction.y = 1;
         // An enemy right of or level with the player gets -1, one to the left gets +1. y is set to
         // 1 as an upward part of the vector.
-        if (tmp.x >= 0)
+        if (direction.x >= 0)
         {
-            tmp.x = -1.0f;
+            direction.x = -1.0f;
         }
         else
         {
-            tmp.x = 1.0f;
+            direction.x = 1.0f;
         }
 
-        return tmp.x;
+        return direction.x;
     }
 
     protected Vector2 GetPlayerDirVec2()
     {
-        Vector2 tmp = transform.position - GameManager.Ins.mPlayerObj.transform.position;
-        tmp.y = 1;
-        if (tmp.x >= 0)
+        Vector2 direction = transform.position - GameManager.Ins.mPlayerObj.transform.position;
+        direction.y = 1;
+        if (direction.x >= 0)
         {
-            tmp.x = -1.0f;
+            direction.x = -1.0f;
         }
         else
         {
-            tmp.x = 1.0f;
+            direction.x = 1.0f;
         }
 
-        return tmp;
+        return direction;
     }
 
 	protected void CalculateVelocity() {
@@ -612,7 +612,7 @@ public class EnemyControll : MonoBehaviour
     protected virtual void AIOnTrigerHitFunc()
     {
     }
-    public void Damage(out bool IsHit, out bool IsDeath, float damegeVal, Player.AtkType atkType, int atkNo, float HittopSec, Vector2 atkVec)
+    public void Damage(out bool IsHit, out bool IsDeath, float damegeVal, Player.AtkType atkType, int atkNo, float hitStopSec, Vector2 atkVec)
     {
         IsHit = false;
         IsDeath = false;
@@ -650,7 +650,7 @@ public class EnemyControll : MonoBehaviour
         }
 
         mDamageType = atkType;
-        mHitStopSec = HittopSec;
+        mHitStopSec = hitStopSec;
 
         // Super armor with a running damage counter keeps the remaining damage time instead of
         // restarting it.
@@ -841,8 +841,8 @@ public class EnemyControll : MonoBehaviour
     {
         if (mType != EnemyManager.EType.GateKeeper)
         {
-            int num = Random.Range(5, 11);
-            for (int i = 0; i < num; i++)
+            int coinNum = Random.Range(5, 11);
+            for (int i = 0; i < coinNum; i++)
             {
                 Util.Instans(GameManager.Ins.mCoinPref, transform.position).GetComponent<MoneyObj>().Setup();
             }
