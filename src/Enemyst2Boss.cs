@@ -62,9 +62,9 @@ public class Enemyst2Boss : EnemyControll
 
     public GameObject mStartPos;
 
-    private int mLigthningeNum = 8;
+    private int mLightningNum = 8;
     /// <summary>
-    /// Sized to match mLigthningeNum; the two must change together or RandomLightning reads out of
+    /// Sized to match mLightningNum; the two must change together or RandomLightning reads out of
     /// range.
     /// </summary>
     private float[] LightningRandomPosList = new float[8];
@@ -140,11 +140,11 @@ public class Enemyst2Boss : EnemyControll
         SetUp(EnemyManager.EType.st2Boss);
 
         mLife = mSetLife;
-        float hp3 = mLife;
+        float startLife = mLife;
         // Phase thresholds: with a starting life of 100, phase two begins below 70 and phase three
         // below 40.
-        m2ndLife = (int)(hp3 * 0.7f);
-        m3ndLife = (int)(hp3 * 0.4f);
+        m2ndLife = (int)(startLife * 0.7f);
+        m3ndLife = (int)(startLife * 0.4f);
 
         mAtk = 1;
         mMass = 1.0f;
@@ -193,7 +193,7 @@ public class Enemyst2Boss : EnemyControll
         mCollider.enabled = false;
 
 
-        for (int i = 0; i < mLigthningeNum; i++)
+        for (int i = 0; i < mLightningNum; i++)
         {
             // Random strike columns are fixed at 0.5 unit steps to the right of shotPos, captured
             // once at setup.
@@ -233,7 +233,7 @@ public class Enemyst2Boss : EnemyControll
 
         mAnim.SetBool("IsEntry", true);
         mPhase = Phase.BattaleStart;
-        SoundManager.Ins.PlayBGM(1);
+        SoundManager.Ins.PlayBGM((int)SoundManager.AudioID.BGM02_BOSS);
 
             if (StatusUIManager.Ins != null)
             {
@@ -726,7 +726,7 @@ public class Enemyst2Boss : EnemyControll
             mLightningTime = 0.0f;
            GameObject obj = Util.Instans(mPrefLightning, this.gameObject.transform.position);
             Vector3 pos = obj.transform.position;
-            pos.x = LightningRandomPosList[Random.Range(0, mLigthningeNum)];
+            pos.x = LightningRandomPosList[Random.Range(0, mLightningNum)];
             obj.transform.position = pos;
 
             mLightningCnt++;
