@@ -20,10 +20,9 @@ public class EnemyTurret : EnemyControll
     {
         mAnim.SetTrigger("IsAtk");
         SoundManager.Ins.SE_Play(46);
-        bool b = false;
         GameObject obj = Util.Instans(EnemyManager.Ins.mFixdTurretBullet, transform.Find("shotPos").transform.position);
         // The shot travels opposite to the sign of the x scale.
-        obj.GetComponent<EnemyBullet>().Setup(1, -transform.localScale.x * mBulletSpeed, 5, b);
+        obj.GetComponent<EnemyBullet>().Setup(1, -transform.localScale.x * mBulletSpeed, 5, false);
         obj.transform.localScale = transform.localScale;
     }
 

@@ -66,7 +66,7 @@ public class EquipmentDB : MonoBehaviour
     /// Must match the length of mShopItemInfo; Awake and GetShopItem index the table only up to
     /// this count.
     /// </summary>
-    const int mShopItemNum = (int)1;
+    const int mShopItemNum = 1;
     static string OnigiriText = "体力回復！\nおいしいよ\n↑キーで購入";
     /// <summary>
     /// Column order follows the constructor: the sprite-name column feeds name, the next feeds
@@ -86,13 +86,13 @@ public class EquipmentDB : MonoBehaviour
         // Resources.Load call.
         for(int i =0;i< mShopItemNum; i++) 
         {
-            string str = "";
+            string iconPath = "";
             if(mShopItemInfo[i].type == ShopItemType.item) 
             {
-                str = "Pref/shopIcon/item_food";
+                iconPath = "Pref/shopIcon/item_food";
             }
 
-            mShopItemInfo[i].spriteSouce = Resources.Load<Sprite>(str);
+            mShopItemInfo[i].spriteSouce = Resources.Load<Sprite>(iconPath);
         }
     }
 
@@ -106,7 +106,6 @@ public class EquipmentDB : MonoBehaviour
     {
         // The int overload of Random.Range excludes the upper bound, so with one entry this always
         // returns index 0.
-        int num = UnityEngine.Random.Range(0, mShopItemNum);
-        return mShopItemInfo[num];
+        return mShopItemInfo[UnityEngine.Random.Range(0, mShopItemNum)];
     } 
 }
