@@ -53,9 +53,9 @@ public class OptionManager : MonoBehaviour
         mRetrunObj.SetActive(f);
         mBG.SetActive(f);
 
-        foreach(var vi in mObjs)
+        foreach(var obj in mObjs)
         {
-            vi.SetActive(f);
+            obj.SetActive(f);
         }
         mFrameCnt = 0;
         mMode = mode;

@@ -60,8 +60,8 @@ namespace HitStopAnim
 
         public static void CallPause()
         {
-            var obj = FindObjectsOfType<Pause>();
-            foreach (Pause p in obj)
+            var pauses = FindObjectsOfType<Pause>();
+            foreach (Pause p in pauses)
             {
                 Debug.Log(p.gameObject.name);
                 if (p != null)
@@ -75,9 +75,9 @@ namespace HitStopAnim
 
         public static void Resume()
         {
-            foreach (Pause unitController in targets)
+            foreach (Pause target in targets)
             {
-                unitController.OnResume();
+                target.OnResume();
             }
         }
     }
