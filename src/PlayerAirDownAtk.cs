@@ -10,13 +10,13 @@ public class PlayerAirDownAtk : PlayerAbility
     {
         base.Input();
 
-        bool isFlounds = mPlayer.mMove.controller.collisions.below;
+        bool isGround = mPlayer.mMove.controller.collisions.below;
 
         if (mInput.IsButtonDownAtk(true) && 
             mInput.GetInputVector(true).y <= -1 )
         {
             // Allowed whenever airborne, but on the ground only when the player can move freely.
-            if (mPlayer.IsPossibleMove() || !isFlounds)
+            if (mPlayer.IsPossibleMove() || !isGround)
             {
                 mPlayer.mMove.SetVelocity(new Vector3(0, -5, 0));
 

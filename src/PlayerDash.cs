@@ -40,14 +40,14 @@ public class PlayerDash : PlayerAbility
     {
         base.Input();
 
-        bool isFlounds = mPlayer.mMove.controller.collisions.below;
+        bool isGround = mPlayer.mMove.controller.collisions.below;
         if (mState.IsDash()) return;
         // Dashing out of melee is only allowed while the player's add-action window is open.
         if (mPlayer.mIsAddAction == false && mState.IsMellee()) return;
 
         if (mInput.IsButtonDownDash(true))
         {
-            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isFlounds)
+            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isGround)
             {
                 Dash();
             }

@@ -180,9 +180,9 @@ public class PlayerInputManger : MonoBehaviour
     {
         bool result = false;
 
-        bool tmp = GetInputVector().y >= 0.5f ? true : false;
+        bool isUp = GetInputVector().y >= 0.5f ? true : false;
 
-        if (beforeU == false && tmp == true)
+        if (beforeU == false && isUp == true)
         {
             result = true;
         }
@@ -197,9 +197,9 @@ public class PlayerInputManger : MonoBehaviour
     {
         bool result = false;
 
-        bool tmp = GetInputVector().y <= -0.5f ? true : false;
+        bool isDown = GetInputVector().y <= -0.5f ? true : false;
 
-        if (beforeD == false && tmp == true)
+        if (beforeD == false && isDown == true)
         {
             result = true;
         }
@@ -213,9 +213,9 @@ public class PlayerInputManger : MonoBehaviour
     {
         bool result = false;
 
-        bool tmp = GetInputVector().x <= -0.5f ? true : false;
+        bool isLeft = GetInputVector().x <= -0.5f ? true : false;
 
-        if (beforeL == false && tmp == true)
+        if (beforeL == false && isLeft == true)
         {
             result = true;
         }
@@ -229,9 +229,9 @@ public class PlayerInputManger : MonoBehaviour
     {
         bool result = false;
 
-        bool tmp = GetInputVector().x >= 0.5f ? true : false;
+        bool isRight = GetInputVector().x >= 0.5f ? true : false;
 
-        if (beforeR == false && tmp == true)
+        if (beforeR == false && isRight == true)
         {
             result = true;
         }

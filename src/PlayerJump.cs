@@ -9,7 +9,7 @@ public class PlayerJump : PlayerAbility
     public float Height = 0.1f;
     public float RayLenght = 0.5f;
     public LayerMask mLayerMask;
-    string ThorColliderTag = "Through";
+    string ThroughColliderTag = "Through";
 
     public override void Input()
     {
@@ -36,7 +36,7 @@ public class PlayerJump : PlayerAbility
 
             if (hit)
             {
-                if (hit.transform.tag == ThorColliderTag)
+                if (hit.transform.tag == ThroughColliderTag)
                 {
                     continue;
                 }

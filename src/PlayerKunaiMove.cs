@@ -13,12 +13,12 @@ public class PlayerKunaiMove : PlayerAbility
     {
         base.Input();
 
-        bool isFlounds = mPlayer.mMove.controller.collisions.below;
+        bool isGround = mPlayer.mMove.controller.collisions.below;
         if (mPlayer.mIsAddAction == false && mState.IsMellee()) return;
 
         if (mInput.IsButtonDownShot(true))
         {
-            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isFlounds)
+            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isGround)
             {
                 if (mIsThrow)
                 {

@@ -12,7 +12,7 @@ public class PlayerSquat : PlayerAbility
         base.Input();
 
         Player player = mPlayer;
-        bool isFlounds = player.mMove.controller.collisions.below;
+        bool isGround = player.mMove.controller.collisions.below;
         var inputVec = mInput.GetInputVector(true);
 
         // Running, dashing and down-attack states take priority over squat input.
@@ -23,7 +23,7 @@ public class PlayerSquat : PlayerAbility
 
         // Non-short-circuit &, which has the same result as && here because both operands are
         // bools.
-        if (inputVec.y < 0 & isFlounds)
+        if (inputVec.y < 0 & isGround)
         {
             if (player.GetState() == PlayerStateMachine.State.squat_move) return;
 
@@ -83,14 +83,14 @@ public class PlayerSquat : PlayerAbility
 
         Player player = mPlayer;
         PlayerStateMachine state = mPlayer.GetStateMachine();
-        bool isFlounds = player.mMove.controller.collisions.below;
+        bool isGround = player.mMove.controller.collisions.below;
         var inputVec = mInput.GetInputVector(true);
 
         if (player.GetState() == PlayerStateMachine.State.air_downAtk1) return;
 
         // Each frame this picks squat_move when there is horizontal input and squat otherwise; it
         // overrides the plain squat set in Input.
-        if (!state.IsDash() && !state.IsMellee() && isFlounds && inputVec.y < 0)
+        if (!state.IsDash() && !state.IsMellee() && isGround && inputVec.y < 0)
         {
             if (inputVec.x != 0)
             {

@@ -236,7 +236,7 @@ public class PlayerStateMachine : MonoBehaviour
     /// Only the first request made during a state is kept. Later calls return early until the queue
     /// is consumed.
     /// </summary>
-    public void ChangeNextState(State _state, float haxExitTime)
+    public void ChangeNextState(State _state, float hasExitTime)
     {
         if (mIsNextState == true)
         {
@@ -246,7 +246,7 @@ public class PlayerStateMachine : MonoBehaviour
         {
             return;
         }
-        mNextInfo.hasExitTime = haxExitTime;
+        mNextInfo.hasExitTime = hasExitTime;
         mNextInfo.state = _state;
         mIsNextState = true;
     }

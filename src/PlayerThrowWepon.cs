@@ -22,12 +22,12 @@ public class PlayerThrowWepon : PlayerAbility
     {
         base.Input();
 
-        bool isFlounds = mPlayer.mMove.controller.collisions.below;
+        bool isGround = mPlayer.mMove.controller.collisions.below;
         if (mPlayer.mIsAddAction == false && mState.IsMellee()) return;
 
         if (mInput.IsButtonDownShot(true))
         {
-            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isFlounds )
+            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isGround )
             {
                 // The SP check comes before the spawn, and Throw spends the SP.
                 if (mPlayer.mSkill.IsUse(CostSP, false))
