@@ -362,8 +362,7 @@ public class Player : Character
         mShotPosObj = this.transform.Find("ShotPos").gameObject;
 
         //通常攻撃処理
-        var atkObj = transform.Find("crossdAttackCol");
-        mAtkColObj = atkObj.GetComponent<p_AttackColi>();
+        mAtkColObj = transform.Find("crossdAttackCol").GetComponent<p_AttackColi>();
 
         //ロックオンターゲット位置
         mLookAtObj = transform.Find("LookAtObj").gameObject;

@@ -54,8 +54,7 @@ public class PlayerHP : MonoBehaviour
         }
         else
         {
-            float per = mCurHP / mMaxHP;
-            mSlider.value = per;
+            mSlider.value = mCurHP / mMaxHP;
         }
 
         //HPゲージのテキスト

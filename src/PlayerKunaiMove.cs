@@ -79,8 +79,7 @@ public class PlayerKunaiMove : PlayerAbility
         var info = new EffectManger.EffectSetInfo();
         info.type = EffectManger.EffectType.ThunderWarp;
         info.trans = transform;
-        var obj = EffectManger.Ins.Create(info);
-        Destroy(obj, 1f);
+        Destroy(EffectManger.Ins.Create(info), 1f);
     }
 
     public override void Process()
