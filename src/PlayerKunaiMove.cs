@@ -13,12 +13,12 @@ public class PlayerKunaiMove : PlayerAbility
     {
         base.Input();
 
-        bool isFlounds = mPlayer.mMove.controller.collisions.below;
+        bool isGround = mPlayer.mMove.controller.collisions.below;
         if (mPlayer.mIsAddAction == false && mState.IsMellee()) return;
 
         if (mInput.IsButtonDownShot(true))
         {
-            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isFlounds)
+            if (mPlayer.IsPossibleMove() || mPlayer.mIsAddAction || !isGround)
             {
                 if (mIsThrow)
                 {
@@ -79,8 +79,7 @@ public class PlayerKunaiMove : PlayerAbility
         var info = new EffectManger.EffectSetInfo();
         info.type = EffectManger.EffectType.ThunderWarp;
         info.trans = transform;
-        var obj = EffectManger.Ins.Create(info);
-        Destroy(obj, 1f);
+        Destroy(EffectManger.Ins.Create(info), 1f);
     }
 
     public override void Process()
