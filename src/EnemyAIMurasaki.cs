@@ -182,17 +182,17 @@ public class EnemyAIMurasaki : EnemyControll
       Debug.Log(mLife);
 
       mCounterRate = 0;
-      WarpType n;
+      WarpType warpType;
       if (UnityEngine.Random.Range(0, 1) == 0)
       {
-        n = WarpType.Back;
+        warpType = WarpType.Back;
       }
       else
       {
-        n = WarpType.Up;
+        warpType = WarpType.Up;
       }
-      n = WarpType.Up;
-      WarpDecoySlash(n);
+      warpType = WarpType.Up;
+      WarpDecoySlash(warpType);
       // Returning here skips the damage sound, the death handling and the stagger for this hit.
       return;
     }
@@ -767,8 +767,8 @@ public class EnemyAIMurasaki : EnemyControll
       }
     }
   }
-  bool isAIRetrun;
-    Vector2 RollTargetPos;
+  bool isAIReturn;
+    Vector2 JumpTargetPos;
   void CommonPreAtkState()
   {
     mPreAtkSec -= Time.deltaTime;
@@ -783,9 +783,9 @@ public class EnemyAIMurasaki : EnemyControll
       float distLeft = Vector2.Distance(transform.position, mLeftSidePos.transform.position);
       float distRight = Vector2.Distance(transform.position, mRightSidePos.transform.position);
 
-      RollTargetPos = (distLeft < distRight) ? mRightSidePos.transform.position : mLeftSidePos.transform.position;
+      JumpTargetPos = (distLeft < distRight) ? mRightSidePos.transform.position : mLeftSidePos.transform.position;
 
-      JumpTo(RollTargetPos);
+      JumpTo(JumpTargetPos);
       mPreAtkSec = 1.5f;
     }
 

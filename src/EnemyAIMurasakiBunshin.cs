@@ -248,10 +248,10 @@ public class EnemyAIMurasakiBunshin : EnemyControll
         if (hit)
         {
             float dis = Vector2.Distance(rayPos,hit.transform.position);
-            float wps = (rayPos.x + hit.transform.position.x) / 2;
+            float midX = (rayPos.x + hit.transform.position.x) / 2;
             // Hitbox x is the midpoint: from x = 2 to a hit at x = 6 it is centred at 4 with a
             // width scale of 6.
-            FlashSlashDamageInstance(wps ,6);
+            FlashSlashDamageInstance(midX ,6);
 
             float halfRange = mFlashSlashRange / 2;
             rayPos = new Vector2(hit.transform.position.x, transform.position.y);
@@ -277,8 +277,8 @@ public class EnemyAIMurasakiBunshin : EnemyControll
         else
         {
             float dis = Vector2.Distance(rayPos, pos);
-            float wps = (rayPos.x + pos.x) / 2;
-            FlashSlashDamageInstance(wps, 6);
+            float midX = (rayPos.x + pos.x) / 2;
+            FlashSlashDamageInstance(midX, 6);
 
             // With nothing hit, the clone moves the full range and keeps its height.
             transform.position = new Vector2(pos.x, transform.position.y);

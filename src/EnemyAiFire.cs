@@ -126,8 +126,8 @@ public class EnemyAiFire : EnemyControll
 		if (mFireMoveType == MoveType.Tracking)
 		{
 			//コールバック登録
-			var tBossAi = this.transform.Find("bodyColl").GetComponent<enemyAtkCol>();
-			tBossAi.RegisterCallback(DamageFunc);
+			var tBodyCol = this.transform.Find("bodyColl").GetComponent<enemyAtkCol>();
+			tBodyCol.RegisterCallback(DamageFunc);
 		}
 	}
 
