@@ -454,7 +454,7 @@ public class EnemyAIMurasaki : EnemyControll
   {
     // If a wall is within 0.5 after the move, the boss is pulled back 0.2 from that wall's
     // transform along the ray direction.
-    transform.position =new Vector2((float)hit.transform.position.x - RayDir.x*0.2f, transform.position.y);
+    transform.position =new Vector2(hit.transform.position.x - RayDir.x*0.2f, transform.position.y);
   }
   }
   public void FlashSlash()
@@ -503,7 +503,7 @@ public class EnemyAIMurasaki : EnemyControll
     if (!DebugTextHide)
       Debug.DrawRay(
         rayOrigin,
-        new Vector2((float)GetPlayerDir() * mFlashSlashRange, 0),
+        new Vector2(GetPlayerDir() * mFlashSlashRange, 0),
         Color.yellow
       );
 
