@@ -247,7 +247,6 @@ public class EnemyAIMurasakiBunshin : EnemyControll
         RaycastHit2D hit = Physics2D.Raycast(rayPos, vecR, mFlashSlashRange, mFlashSlashMask);
         if (hit)
         {
-            float dis = Vector2.Distance(rayPos,hit.transform.position);
             float midX = (rayPos.x + hit.transform.position.x) / 2;
             // Hitbox x is the midpoint: from x = 2 to a hit at x = 6 it is centred at 4 with a
             // width scale of 6.
@@ -276,7 +275,6 @@ public class EnemyAIMurasakiBunshin : EnemyControll
         }
         else
         {
-            float dis = Vector2.Distance(rayPos, pos);
             float midX = (rayPos.x + pos.x) / 2;
             FlashSlashDamageInstance(midX, 6);
 

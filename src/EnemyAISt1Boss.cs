@@ -51,8 +51,7 @@ public class EnemyAISt1Boss : EnemyControll
                     mAnim.SetTrigger("IsPreAtk");
                     mState = State.PreparaAtk;
                     mPreAtkSec = 1.5f;
-                    Vector3 preAtkEff = mPreAtkEffPos.transform.position;
-                    GameObject pobj = Util.Instans(GameManager.Ins.mPreAtkEffect, preAtkEff);
+                    GameObject pobj = Util.Instans(GameManager.Ins.mPreAtkEffect, mPreAtkEffPos.transform.position);
                     Destroy(pobj, 2f);
                 }
                 break;
