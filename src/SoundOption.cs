@@ -39,8 +39,8 @@ public class SoundOption : MonoBehaviour
 
         if (SoundManager.Ins != null)
         {
-            SoundManager.Ins.mBGMVolume = (float)mBGMSlider.value;
-            SoundManager.Ins.mSEVolume = (float)mSESlider.value;
+            SoundManager.Ins.mBGMVolume = mBGMSlider.value;
+            SoundManager.Ins.mSEVolume = mSESlider.value;
         }
     }
     void ReloadText()
@@ -69,8 +69,8 @@ public class SoundOption : MonoBehaviour
         {
             mBGMSlider.value = 0.1f;
             mSESlider.value = 0.1f;
-            SoundManager.Ins.mBGMVolume = (float)mBGMSlider.value;
-            SoundManager.Ins.mSEVolume = (float)mSESlider.value;
+            SoundManager.Ins.mBGMVolume = mBGMSlider.value;
+            SoundManager.Ins.mSEVolume = mSESlider.value;
             return;
         }
         if (ES3.KeyExists(mBGMSaveKey))
@@ -81,8 +81,8 @@ public class SoundOption : MonoBehaviour
         {
             mSESlider.value = ES3.Load<float>(mSESaveKey);
         }
-        SoundManager.Ins.mBGMVolume = (float)mBGMSlider.value;
-        SoundManager.Ins.mSEVolume = (float)mSESlider.value;
+        SoundManager.Ins.mBGMVolume = mBGMSlider.value;
+        SoundManager.Ins.mSEVolume = mSESlider.value;
     }
 
     public void ChangeBGMVolume(bool add)
@@ -136,21 +136,21 @@ public class SoundOption : MonoBehaviour
 
         if (SoundManager.Ins != null)
         {
-            SoundManager.Ins.mBGMVolume = (float)mBGMSlider.value;
-            SoundManager.Ins.mSEVolume = (float)mSESlider.value;
+            SoundManager.Ins.mBGMVolume = mBGMSlider.value;
+            SoundManager.Ins.mSEVolume = mSESlider.value;
             // Saves only on change. The old values start at 0, so the first open with a nonzero
             // volume saves once.
-            if (mOldBGMValue != (float)mBGMSlider.value)
+            if (mOldBGMValue != mBGMSlider.value)
             {
                 ES3.Save<float>(mBGMSaveKey, mBGMSlider.value);
             }
-            if (mOldSEValue != (float)mSESlider.value)
+            if (mOldSEValue != mSESlider.value)
             {
                 ES3.Save<float>(mSESaveKey, mSESlider.value);
             }
 
-            mOldBGMValue = (float)mBGMSlider.value;
-            mOldSEValue = (float)mSESlider.value;
+            mOldBGMValue = mBGMSlider.value;
+            mOldSEValue = mSESlider.value;
         }
     }
 }

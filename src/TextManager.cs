@@ -149,7 +149,7 @@ public class TextManager : MonoBehaviour
     /// </summary>
     public TMP_FontAsset GetFont()
     {
-        if ((int)mLanguageType == (int)LanguageType.JP)
+        if (mLanguageType == LanguageType.JP)
         {
             return mJpFont; 
         }
