@@ -109,12 +109,12 @@ public class SkilZizouDB : MonoBehaviour
             float scale = 1.5f;
             // Scale falls with distance from the selection: 2.0 selected, 1.5 adjacent, 1.0 two
             // away.
-            int num = Mathf.Abs(mSelectCurNo - i);
-            if (num == 0)
+            int distance = Mathf.Abs(mSelectCurNo - i);
+            if (distance == 0)
                 scale = 2.0f;
-            if (num == 1)
+            if (distance == 1)
                 scale = 1.5f;
-            if (num == 2)
+            if (distance == 2)
                 scale = 1.0f;
             mUIObj[i].transform.localScale = new Vector2(scale, scale);
             mUITextObj[i].GetComponent<UIFont>().SetUp(mZizouInfo[i].level);
@@ -134,9 +134,9 @@ public class SkilZizouDB : MonoBehaviour
         PlayerInputManger input = GameManager.Ins.mInput;
 
 
-        // IsMoving returns true only once mUILerpTime reaches UI_MOVE_TIME, so input is ignored
+        // IsMoveEnd returns true only once mUILerpTime reaches UI_MOVE_TIME, so input is ignored
         // while the row is still sliding.
-        if(input.ButtonDownLeft(true) && IsMoving()) 
+        if(input.ButtonDownLeft(true) && IsMoveEnd()) 
         {
             mUILerpTime = 0;
             Vector2 pos = mUIRoot.transform.position;
@@ -155,7 +155,7 @@ public class SkilZizouDB : MonoBehaviour
 
             targetPos = pos;
         }
-        if (input.ButtonDownRight(true) && IsMoving())
+        if (input.ButtonDownRight(true) && IsMoveEnd())
         {
             mUILerpTime = 0;
             Vector2 pos = mUIRoot.transform.position;
@@ -175,7 +175,7 @@ public class SkilZizouDB : MonoBehaviour
 
 
 
-        // mUILerpTime reaches 1 after 0.5 s, at which point Lerp snaps to the target; IsMoving
+        // mUILerpTime reaches 1 after 0.5 s, at which point Lerp snaps to the target; IsMoveEnd
         // unlocks at 0.3, after 0.15 s.
         mUILerpTime += Time.deltaTime * 2;
         Vector2 sPos = mUIRoot.transform.position;
@@ -185,12 +185,12 @@ public class SkilZizouDB : MonoBehaviour
         for (int i = 0; i < PANEL_NUM; i++)
         {
             float scale = 1.5f;
-            int num = Mathf.Abs(mSelectCurNo - i);
-            if (num == 0)
+            int distance = Mathf.Abs(mSelectCurNo - i);
+            if (distance == 0)
                 scale = 2.0f;
-            if (num == 1)
+            if (distance == 1)
                 scale = 1.5f;
-            if (num == 2)
+            if (distance == 2)
                 scale = 1.0f;
             float tegScale = Mathf.Lerp(mUIObj[i].transform.localScale.x, scale, mUILerpTime);
 
@@ -202,17 +202,17 @@ public class SkilZizouDB : MonoBehaviour
             mUITextObj[i].transform.localScale = mUIObj[i].transform.localScale*0.8f;
         }
 
-        if (Input.GetButtonDown("Attack") && IsMoving())
+        if (Input.GetButtonDown("Attack") && IsMoveEnd())
         {
             Player player = GameManager.Ins.mPlayer;
             // The price is read before the level changes, so the player pays the current price and
             // the next price is shown afterwards.
-            int num = mZizouInfo[mSelectCurNo].CurVal;
-            var isCheck =  player.GetParam().IsUseMoney(num);
+            int price = mZizouInfo[mSelectCurNo].CurVal;
+            var canPay =  player.GetParam().IsUseMoney(price);
 
             // IsUseMoney is checked, but the money is taken only if the level is also below its
             // cap; at the cap, the purchase does nothing and there is no shake.
-            if (isCheck && num != 0) 
+            if (canPay && price != 0) 
             {
                 // The level stops at maxLevel - 1, so with maxLevel 99 the highest reachable level
                 // is 98.
@@ -224,7 +224,7 @@ public class SkilZizouDB : MonoBehaviour
                     mZizouInfo[mSelectCurNo].CurVal = mZizouInfo[mSelectCurNo].val * (mZizouInfo[mSelectCurNo].level + 1);
                     mUITextObj[mSelectCurNo].GetComponent<UIFont>().SetUp(mZizouInfo[mSelectCurNo].level);
 
-                    player.GetParam().SubMoney(num);
+                    player.GetParam().SubMoney(price);
 
                     switch (mZizouInfo[mSelectCurNo].type)
                     {
@@ -295,11 +295,11 @@ public class SkilZizouDB : MonoBehaviour
         setActive(f);
         // The status UI is given the inverse of f: it is hidden while this menu is shown, and the
         // reverse.
-        var vaule = f == true ? 0 : 1;
-        StatusUIManager.Ins.ZizouUI(vaule == 0?false:true);
+        var value = f == true ? 0 : 1;
+        StatusUIManager.Ins.ZizouUI(value == 0?false:true);
     }
 
-    bool IsMoving()
+    bool IsMoveEnd()
     {
         if (mUILerpTime < UI_MOVE_TIME)
             return false;
