@@ -5,7 +5,7 @@ public class StageManagerEnding : stageManagerBase
 {
     public GameObject mCanvas;
 
-    private float bmgCnt = 0;
+    private float bgmCnt = 0;
     private bool isPlay = false;
     void Start()
     {
@@ -27,10 +27,10 @@ public class StageManagerEnding : stageManagerBase
     void Update()
     {
         // BGM track 3 starts once, after more than 2 seconds in the stage.
-        bmgCnt += Time.deltaTime;
-        if (isPlay == false && bmgCnt > 2)
+        bgmCnt += Time.deltaTime;
+        if (isPlay == false && bgmCnt > 2)
         {
-            bmgCnt = 0;
+            bgmCnt = 0;
             SoundManager.Ins.PlayBGM(3);
             isPlay = true;
         }

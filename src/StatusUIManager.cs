@@ -73,11 +73,11 @@ public class StatusUIManager : MonoBehaviour
         // The boss bar stays hidden until BossHPSetVisible(true, ...).
         mBossHP.gameObject.SetActive(false);
 
-        GameObject _80frameFlam = header.transform.Find("UI_attackitemFlame").gameObject;
+        GameObject itemFrame = header.transform.Find("UI_attackitemFlame").gameObject;
         // Child 0 of the frame is the count text and child 1 is the icon; swapping their order
         // breaks both.
-        mItemIcon = _80frameFlam.transform.GetChild(1).gameObject;
-        mItemIconNumber = _80frameFlam.transform.GetChild(0).gameObject.GetComponent<Text>();
+        mItemIcon = itemFrame.transform.GetChild(1).gameObject;
+        mItemIconNumber = itemFrame.transform.GetChild(0).gameObject.GetComponent<Text>();
 
         mItemIcon.SetActive(false);
 

@@ -38,7 +38,7 @@ public class Title : MonoBehaviour
 
     private bool mIsLoad;
 
-    private bool mIsBMGPlay;
+    private bool mIsBGMPlay;
 
     //オープン時No入力防止
     private int mFrameCnt;
@@ -170,7 +170,7 @@ public class Title : MonoBehaviour
 
         // Checked every frame until the fade-out has ended and SoundManager exists, then the BGM
         // plays once.
-        if (mIsBMGPlay == false)
+        if (mIsBGMPlay == false)
         {
             if (FadePanel.Ins != null)
             {
@@ -179,7 +179,7 @@ public class Title : MonoBehaviour
                     if (SoundManager.Ins != null)
                     {
                         SoundManager.Ins.PlayBGM(2); 
-                        mIsBMGPlay = true; 
+                        mIsBGMPlay = true; 
                     }
                 }
             }
