@@ -248,7 +248,7 @@ public class SoundManager : MonoBehaviour
 
     public void SE_BossCircleBeam()
     {
-        mSE.Play(24, false);
+        mSE.Play((int)SE_Type.CircleBeam, false);
     }
     public void SE_St2BossLightning()
     {

@@ -69,15 +69,15 @@ public class stageManagerBase : MonoBehaviour
         // Stage numbers other than 2 and 3, including 1 and unknown values, all play BGM track 0.
         if (StageNo == 1)
         {
-            no = 0;
+            no = (int)SoundManager.BGMType.Stage1;
         }
         else if (StageNo == 2)
         {
-            no = 5;
+            no = (int)SoundManager.BGMType.Stage2;
         }
         else if (StageNo == 3)
         {
-            no = 6;
+            no = (int)SoundManager.BGMType.Stage3;
         }
         SoundManager.Ins.PlayBGM(no);
 

@@ -31,7 +31,7 @@ public class StageManagerEnding : stageManagerBase
         if (isPlay == false && bgmCnt > 2)
         {
             bgmCnt = 0;
-            SoundManager.Ins.PlayBGM(3);
+            SoundManager.Ins.PlayBGM((int)SoundManager.BGMType.Ending);
             isPlay = true;
         }
         // Reopens the player UI every frame it is found closed, keeping it visible throughout the

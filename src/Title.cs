@@ -178,7 +178,7 @@ public class Title : MonoBehaviour
                 {
                     if (SoundManager.Ins != null)
                     {
-                        SoundManager.Ins.PlayBGM(2); 
+                        SoundManager.Ins.PlayBGM((int)SoundManager.BGMType.Op); 
                         mIsBGMPlay = true; 
                     }
                 }
