@@ -89,7 +89,7 @@ public class BossStage2Manager : MonoBehaviour
                 StatusUIManager.Ins.BossHPSetVisible(false, BossHpIcon.Stage.stage2);
             }
 
-            SoundManager.Ins.PlayBGM(0);
+            SoundManager.Ins.PlayBGM((int)SoundManager.BGMType.Stage1);
             mState = State.Wait;
             mEndDoor.SetActive(true);
             return;
@@ -99,7 +99,7 @@ public class BossStage2Manager : MonoBehaviour
             StatusUIManager.Ins.BossHPSetVisible(false, BossHpIcon.Stage.stage2);
         }
         mBoss.ReStart();
-        SoundManager.Ins.PlayBGM(0);
+        SoundManager.Ins.PlayBGM((int)SoundManager.BGMType.Stage1);
         mState = State.Wait;
         mStartDoor.SetActive(false);
     }

@@ -88,7 +88,7 @@ public class BossStageLastManager : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
         mState = State.Fight;
         mBoss.BattleStart();
-        SoundManager.Ins.PlayBGM(4);
+        SoundManager.Ins.PlayBGM((int)SoundManager.BGMType.LastStage);
 
         if (StatusUIManager.Ins != null)
         {
@@ -114,7 +114,7 @@ public class BossStageLastManager : MonoBehaviour
             {
                 StatusUIManager.Ins.BossHPSetVisible(false, BossHpIcon.Stage.stage4);
             }
-            SoundManager.Ins.PlayBGM(0);
+            SoundManager.Ins.PlayBGM((int)SoundManager.BGMType.Stage1);
             mState = State.Wait;
             return;
         }
@@ -124,7 +124,7 @@ public class BossStageLastManager : MonoBehaviour
         }
 
         mBoss.ReStart();
-        SoundManager.Ins.PlayBGM(0);
+        SoundManager.Ins.PlayBGM((int)SoundManager.BGMType.Stage1);
         mState = State.Wait;
     }
     public void CallDefaltEnemyState()
