@@ -61,8 +61,8 @@ public class UIFont : MonoBehaviour
                 break;
             case FontMode.GetMoney:
                 //プレイヤーのX方向に合わせる
-                Vector2 diff = GameManager.Ins.mPlayer.transform.localScale;
-                transform.localScale = diff;
+                Vector2 playerScale = GameManager.Ins.mPlayer.transform.localScale;
+                transform.localScale = playerScale;
                 mHideSec -= Time.deltaTime;
 
                 //時間経過で非表示にする

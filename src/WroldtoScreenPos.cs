@@ -8,7 +8,7 @@ public class WroldtoScreenPos : MonoBehaviour
     bool mIsSetUp = false;
     float time = 0;
     public float Strength;
-    float TragetStrength = 0.2f;
+    float TargetStrength = 0.2f;
 
     int stete = 0;
 

@@ -85,8 +85,8 @@ public class damageManager : MonoBehaviour
                 num /= 10;
             }
             numberArray[i].SetActive(true);
-            int num1 = (int)num % 10;
-            numberArray[i].GetComponent<SpriteRenderer>().sprite = mFrameNumber[num1];
+            int digitValue = (int)num % 10;
+            numberArray[i].GetComponent<SpriteRenderer>().sprite = mFrameNumber[digitValue];
             numberArray[i].GetComponent<Animator>().SetTrigger("IsFade");
         }
     }
@@ -132,32 +132,32 @@ public class damageManager : MonoBehaviour
             numberArray[i].transform.localScale = new Vector3(0.35f,0.35f,0.35f);
         }
 
-        int num1 = 0;
-        int num2 = 0;
-        int num3 = 0;
+        int onesDigit = 0;
+        int tensDigit = 0;
+        int upperDigit = 0;
         for (int i = 0; i < numDigit; i++)
         {
            if(i == 0)
             {
                 numberArray[0].SetActive(true);
                  // Integer division here keeps each step exact, e.g. 305 → 5, 0, 3.
-                 num1 = num % 10;
-                numberArray[0].GetComponent<SpriteRenderer>().sprite = mFrameNumber[num1];
+                 onesDigit = num % 10;
+                numberArray[0].GetComponent<SpriteRenderer>().sprite = mFrameNumber[onesDigit];
             }
            if(i == 1)
             {
                 numberArray[1].SetActive(true);
                 num /= 10;
-                 num2 = num % 10;
-                numberArray[1].GetComponent<SpriteRenderer>().sprite = mFrameNumber[num2];
+                 tensDigit = num % 10;
+                numberArray[1].GetComponent<SpriteRenderer>().sprite = mFrameNumber[tensDigit];
             }
             // The third digit and each one beyond it.
             if (i >= 2)
             {
                 numberArray[i].SetActive(true);
                 num /= 10;
-                num3 = num % 10;
-                numberArray[i].GetComponent<SpriteRenderer>().sprite = mFrameNumber[num3];
+                upperDigit = num % 10;
+                numberArray[i].GetComponent<SpriteRenderer>().sprite = mFrameNumber[upperDigit];
             }
         }
     }

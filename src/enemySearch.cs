@@ -25,25 +25,25 @@ public class EnemySearch : MonoBehaviour
 
     private bool IsPlayerType(Collider2D col)
     {
-        bool bFlag = false;
+        bool isPlayer = false;
         if (Util.IsPlayerTypeTag(col.tag))
         {
-            bFlag = true;
+            isPlayer = true;
             // Side effect: every positive check, including on exit, overwrites the stored target
             // position.
             mTargetPos = GameManager.Ins.mPlayer.GetCenterPos();
         }
-        return bFlag;
+        return isPlayer;
     }
 
     private bool IsCounterBulletType(Collider2D col)
     {
-        bool bFlag = false;
+        bool isCounterBullet = false;
         if (col.gameObject.layer == LayerMask.NameToLayer("Counter_Bullet"))
         {
-            bFlag = true;
+            isCounterBullet = true;
         }
-        return bFlag;
+        return isCounterBullet;
     }
     void Update()
     {

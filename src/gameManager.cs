@@ -223,11 +223,11 @@ public class GameManager : MonoBehaviour
         {
             string achievementName = SteamUserStats.GetAchievementName(no);
 
-            bool isArchived = false;
-            SteamUserStats.GetAchievement(achievementName, out isArchived);
+            bool isAchieved = false;
+            SteamUserStats.GetAchievement(achievementName, out isAchieved);
 
             // Already unlocked achievements return early so StoreStats is not called again.
-            if (isArchived)
+            if (isAchieved)
             {
                 Debug.Log("解除済みなのでスキップ");
                 return;

@@ -11,7 +11,7 @@ public class GimmickEnemySpawner : MonoBehaviour
     public float update_radius=2;
     public float speed = 1;//円軌道を動く速度
     float[] angle=new float[11];
-    bool mIsSpwan;
+    bool mIsSpawn;
     float spownTime = 1;
     public void circleFireSpawn()
     {
@@ -21,20 +21,20 @@ public class GimmickEnemySpawner : MonoBehaviour
         {
             angle[i] = gammma;
             // Step is 36 degrees, in radians for Sin and Cos; slot 10 comes round to slot 0's place.
-            float n = 360.0f / (float)10 * Mathf.Deg2Rad;
+            float angleStep = 360.0f / (float)10 * Mathf.Deg2Rad;
             Vector3 pos = new Vector3(Mathf.Sin(gammma), Mathf.Cos(gammma), 0);
-            gammma += n;
-            GameObject old = EnemyManager.Ins.GetTypeEnemyPref(EnemyManager.EType.FIREBALL);
-            EnemyArray[i] =  Util.Instans(old, this.transform.position + pos * radius);
+            gammma += angleStep;
+            GameObject fireBallPref = EnemyManager.Ins.GetTypeEnemyPref(EnemyManager.EType.FIREBALL);
+            EnemyArray[i] =  Util.Instans(fireBallPref, this.transform.position + pos * radius);
             // Marks each fireball as moved by this spawner instead of its own AI.
             EnemyArray[i].GetComponent<EnemyAiFire>().mIsExControll = true;
         }
-        mIsSpwan = true;
+        mIsSpawn = true;
     }
 
     void Update()
     {
-        if (mIsSpwan)
+        if (mIsSpawn)
         {
             for (int i = 0; i <= 10; i++)
             {
@@ -54,8 +54,8 @@ public class GimmickEnemySpawner : MonoBehaviour
     }
     private void OnTriggerStay2D(Collider2D col)
     {
-        // Spawns once: after mIsSpwan is set, the player staying inside no longer triggers it.
-        if (col.tag == "Player" && !mIsSpwan)
+        // Spawns once: after mIsSpawn is set, the player staying inside no longer triggers it.
+        if (col.tag == "Player" && !mIsSpawn)
         {
             // Player must stay inside for 1 second before the ring spawns.
             spownTime -= Time.deltaTime;

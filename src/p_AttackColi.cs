@@ -32,8 +32,8 @@ public class p_AttackColi : MonoBehaviour
             //プレイヤーの向きを取得
             float pDir = Mathf.Sign(this.transform.parent.localScale.x);
             //敵の向きと反転にして打ち消す（0なら反転打ち消し成功）
-            float e = Mathf.Sign(EnemyDir);
-            if (pDir + e == 0.0f)
+            float eDir = Mathf.Sign(EnemyDir);
+            if (pDir + eDir == 0.0f)
             {
                 SoundManager.Ins.SE_Play(SoundManager.SE_Type.TEN);
                 return true;
@@ -60,8 +60,8 @@ public class p_AttackColi : MonoBehaviour
             Vector3 Effect_pos =
                 enemy.GetDamageObj().transform.position;
 
-            bool kill = false;
-            bool crit = false;
+            bool isHit = false;
+            bool isDeath = false;
 
             if (IsShieldCheck(enemy.mIsShield, col.transform.localScale.x))
             {
@@ -69,12 +69,12 @@ public class p_AttackColi : MonoBehaviour
             }
             else
             {
-                enemy.Damage(out kill, out crit, mDamege, mType, mAtkNo, 0.3f, mAtkVec);
+                enemy.Damage(out isHit, out isDeath, mDamege, mType, mAtkNo, 0.3f, mAtkVec);
             }
 
-            if (kill == true)
+            if (isHit == true)
             {
-                // Only hits of 2 or more damage that kill refund SP.
+                // Only hits of 2 or more damage that land refund SP.
                 if (mDamege >= 2f)
                 {
                     mPlayer.RecoverySP(20);
@@ -93,7 +93,7 @@ public class p_AttackColi : MonoBehaviour
             info.isAutoDestroy = true;
             EffectManger.Ins.Create(info);
 
-            this.mPlayer.SetIsHit(kill, crit, mDamege);
+            this.mPlayer.SetIsHit(isHit, isDeath, mDamege);
         }
         if (col.tag == "crashObj")
         {

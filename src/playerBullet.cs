@@ -32,11 +32,11 @@ public class playerBullet : MonoBehaviour
 
             var hitEnemy = col.GetComponent<EnemyControll>();
 
-            bool stateUp = false;
-            bool isNotDamage = false;
+            bool isHit = false;
+            bool isDeath = false;
             hitEnemy.Damage
-                 (out stateUp,
-                  out isNotDamage,
+                 (out isHit,
+                  out isDeath,
                   1,
                   this.mAtkType,
                   GameManager.Ins.mPlayer.GetAtkNo(), 0.3f, Vector2.zero

@@ -16,13 +16,13 @@ public class skillBlockSlider : MonoBehaviour
 
     private void Awake()
     {
-        int num = this.transform.childCount;
+        int childCount = this.transform.childCount;
         
         mSlider = this.GetComponent<Slider>();
         mSliderInitScal = this.transform.localScale;
         // The handle image is looked up only with at least two children; otherwise there is no
         // handle pop.
-        if (2 <= num)
+        if (2 <= childCount)
         {
             mHundle = this.transform.GetChild(1).GetChild(0).GetComponent<Image>();
             mHundleInitScal = mHundle.transform.localScale;
@@ -43,7 +43,7 @@ public class skillBlockSlider : MonoBehaviour
         {
             // Restores the scale captured in Awake on completion, so a pop started mid-pop doesn't
             // settle on a distorted scale.
-            mHundle.transform.DOPunchScale(new Vector3(1f, 1f, 1f), 0.100f, 10, 1f).OnComplete(() => { init(); });
+            mHundle.transform.DOPunchScale(new Vector3(1f, 1f, 1f), 0.100f, 10, 1f).OnComplete(() => { InitHundleScal(); });
         }
         
         if(val <= 1.0f)
@@ -54,7 +54,7 @@ public class skillBlockSlider : MonoBehaviour
 
     }
 
-    void init()
+    void InitHundleScal()
     {
         mHundle.transform.localScale = mHundleInitScal;
 

@@ -47,8 +47,8 @@ public class sprite2DNo : MonoBehaviour
                 num /= 10;
             }
             mNumberList[i].SetActive(true);
-            int num1 = (int)num % 10;
-            mNumberList[i].GetComponent<SpriteRenderer>().sprite = mNumberSprites[num1];
+            int digitValue = (int)num % 10;
+            mNumberList[i].GetComponent<SpriteRenderer>().sprite = mNumberSprites[digitValue];
         }
     }
 }

@@ -67,11 +67,11 @@ public class summonUI : MonoBehaviour
 
         var pos = mSoulUI.transform.position;
         var myscale = this.transform.lossyScale;
-        var tmp = this.transform.localScale;
+        var localScale = this.transform.localScale;
 
         // Rescales locally so the world scale matches the scale taken at Start, e.g. local 1,
         // world 2 and stored 1 give local 0.5.
-        this.transform.localScale = new Vector3(tmp.x / myscale.x * defaultScale.x, tmp.y / myscale.y * defaultScale.y, tmp.z / myscale.z * defaultScale.z);
+        this.transform.localScale = new Vector3(localScale.x / myscale.x * defaultScale.x, localScale.y / myscale.y * defaultScale.y, localScale.z / myscale.z * defaultScale.z);
     }
 
     Sprite GetIcon(EnemyManager.EType type)
@@ -90,8 +90,8 @@ public class summonUI : MonoBehaviour
     public void InputUpdate()
     {
         Color col = new Color(1.0f, 1.0f, 1.0f, 0.5f);
-        var tmp = GameManager.Ins.mInput;
-        var dir = tmp.GetInputVector();
+        var input = GameManager.Ins.mInput;
+        var dir = input.GetInputVector();
 
         // Without input, the highlight from the last selection stays.
         if (dir.x == 0 && dir.y == 0)
@@ -108,19 +108,19 @@ public class summonUI : MonoBehaviour
 
         // Horizontal wins over vertical, and input under 0.5 on both axes leaves everything
         // dimmed.
-        if (tmp.GetInputVector().x >= 0.5f)
+        if (input.GetInputVector().x >= 0.5f)
         {
             Select(Dir.Right);
         }
-        else if(tmp.GetInputVector().x <= -0.5f)
+        else if(input.GetInputVector().x <= -0.5f)
         {
             Select(Dir.Left);
         }
-        else if (tmp.GetInputVector().y >= 0.5f)
+        else if (input.GetInputVector().y >= 0.5f)
         {
             Select(Dir.Up);
         }
-        else if (tmp.GetInputVector().y <= -0.5f)
+        else if (input.GetInputVector().y <= -0.5f)
         {
             Select(Dir.Down);
         }
@@ -139,17 +139,17 @@ public class summonUI : MonoBehaviour
     {
         // An enemy type already held is ignored; otherwise it fills the first empty slot, and when
         // all four are full it is dropped.
-        bool flg = true;
+        bool isNewType = true;
         //同じエネミーがいた場合無視
         for (int i = 0; i < 4; i++)
         {
             if(mTypeList[i] == type)
             {
-                flg = false;
+                isNewType = false;
                 break;
             }
         }
-        if (!flg)
+        if (!isNewType)
         {
             return;
         }
