@@ -93,7 +93,7 @@ public class damageManager : MonoBehaviour
     public void CreateShopVal(int num, Vector2 pos, Transform parent)
     {
         // Int version: same layout.
-        int numDigit = (int)(num).ToString().Length;//桁数を取得する
+        int numDigit = num.ToString().Length;//桁数を取得する
 
         GameObject[] numberArray = new GameObject[numDigit];
         float[] offset = new float[numDigit];

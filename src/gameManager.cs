@@ -151,7 +151,7 @@ public class GameManager : MonoBehaviour
         //フェードオブジェクトの生成
         if (GameObject.Find("FadeCanvas") == null)
         {
-            Object Panel = (Object)Instantiate((GameObject)Resources.Load("Pref/FadeCanvas"));//オブジェクトを生成
+            Object Panel = Instantiate((GameObject)Resources.Load("Pref/FadeCanvas"));//オブジェクトを生成
             Panel.name = "FadeCanvas";//オブジェクトに名前を与える
             DontDestroyOnLoad(Panel);
         }

@@ -21,7 +21,7 @@ public class GimmickEnemySpawner : MonoBehaviour
         {
             angle[i] = gammma;
             // Step is 36 degrees, in radians for Sin and Cos; slot 10 comes round to slot 0's place.
-            float angleStep = 360.0f / (float)10 * Mathf.Deg2Rad;
+            float angleStep = 360.0f / 10 * Mathf.Deg2Rad;
             Vector3 pos = new Vector3(Mathf.Sin(gammma), Mathf.Cos(gammma), 0);
             gammma += angleStep;
             GameObject fireBallPref = EnemyManager.Ins.GetTypeEnemyPref(EnemyManager.EType.FIREBALL);
