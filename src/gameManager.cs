@@ -268,9 +268,7 @@ public class GameManager : MonoBehaviour
         // World point goes to viewport (0–1) first; CanvasRoot converts that to canvas space.
         var view = mCamera.WorldToViewportPoint(pos);
 
-        var vec = CanvasRoot.Ins.WordPointToCanvas(view);
-
-        return vec;
+        return CanvasRoot.Ins.WordPointToCanvas(view);
     }
     public void Pause(bool f)
     {
