@@ -151,7 +151,7 @@ public class GameManager : MonoBehaviour
         //フェードオブジェクトの生成
         if (GameObject.Find("FadeCanvas") == null)
         {
-            Object Panel = (Object)Instantiate((GameObject)Resources.Load("Pref/FadeCanvas"));//オブジェクトを生成
+            Object Panel = Instantiate((GameObject)Resources.Load("Pref/FadeCanvas"));//オブジェクトを生成
             Panel.name = "FadeCanvas";//オブジェクトに名前を与える
             DontDestroyOnLoad(Panel);
         }
@@ -223,11 +223,11 @@ public class GameManager : MonoBehaviour
         {
             string achievementName = SteamUserStats.GetAchievementName(no);
 
-            bool isArchived = false;
-            SteamUserStats.GetAchievement(achievementName, out isArchived);
+            bool isAchieved = false;
+            SteamUserStats.GetAchievement(achievementName, out isAchieved);
 
             // Already unlocked achievements return early so StoreStats is not called again.
-            if (isArchived)
+            if (isAchieved)
             {
                 Debug.Log("解除済みなのでスキップ");
                 return;
@@ -268,9 +268,7 @@ public class GameManager : MonoBehaviour
         // World point goes to viewport (0–1) first; CanvasRoot converts that to canvas space.
         var view = mCamera.WorldToViewportPoint(pos);
 
-        var vec = CanvasRoot.Ins.WordPointToCanvas(view);
-
-        return vec;
+        return CanvasRoot.Ins.WordPointToCanvas(view);
     }
     public void Pause(bool f)
     {
