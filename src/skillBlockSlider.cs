@@ -43,7 +43,7 @@ public class skillBlockSlider : MonoBehaviour
         {
             // Restores the scale captured in Awake on completion, so a pop started mid-pop doesn't
             // settle on a distorted scale.
-            mHundle.transform.DOPunchScale(new Vector3(1f, 1f, 1f), 0.100f, 10, 1f).OnComplete(() => { InitHundleScal(); });
+            mHundle.transform.DOPunchScale(new Vector3(1f, 1f, 1f), 0.100f, 10, 1f).OnComplete(() => { init(); });
         }
         
         if(val <= 1.0f)
@@ -54,7 +54,7 @@ public class skillBlockSlider : MonoBehaviour
 
     }
 
-    void InitHundleScal()
+    void init()
     {
         mHundle.transform.localScale = mHundleInitScal;
 
