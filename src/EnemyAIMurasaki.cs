@@ -1291,7 +1291,7 @@ public class EnemyAIMurasaki : EnemyControll
        Util.Instans(mHumaSyurikenObj, mShotTrans.position);
 
     EnemyBullet bullet = bulletInstance.GetComponent<EnemyBullet>();
-    bullet.Setup(EnemyBullet.Type.Homing, GameManager.Ins.mPlayer.GetCenterTransfrom(),
+    bullet.Setup(EnemyBullet.Type.Homing, GameManager.Ins.mPlayer.GetCenterTransform(),
       mCenterPosObj.transform, 1, 10, 1);
     bulletInstance.transform.localScale = base.transform.localScale;
     SoundManager.Ins.SePlayOneShot(54);

@@ -46,7 +46,7 @@ public class EnemyBullet : MonoBehaviour
         if (isHoming)
         {
             mType = Type.Homing;
-            mTarget = GameManager.Ins.mPlayer.GetCenterTransfrom();
+            mTarget = GameManager.Ins.mPlayer.GetCenterTransform();
         }
         Destroy(gameObject, life);
     }

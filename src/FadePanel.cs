@@ -32,18 +32,12 @@ public class FadePanel : MonoBehaviour
         return mIsFadeOutEnd;
     }
 
-    /// <summary>
-    /// Sets the fade-in end flag, despite the method's name.
-    /// </summary>
-    public void SetFadeOut(bool f)
+    public void SetFadeInEnd(bool f)
     {
         mIsFadeInEnd = f;
     }
 
-    /// <summary>
-    /// Sets the fade-out end flag, despite the method's name.
-    /// </summary>
-    public void SetFadeIn(bool f)
+    public void SetFadeOutEnd(bool f)
     {
         mIsFadeOutEnd = f;
     }

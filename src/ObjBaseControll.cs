@@ -90,10 +90,7 @@ public class ObjBaseControll : MonoBehaviour
 
     }
 
-    /// <summary>
-    /// Replaces the velocity instead of adding to it, despite the name.
-    /// </summary>
-    public void AddVelocity(Vector3 value)
+    public void SetVelocity(Vector3 value)
     {
         velocity = value;
     }

@@ -175,7 +175,7 @@ public class Player : Character
             yield return new WaitForSeconds(0.15f);
         // Knockback runs along x only, for mHitStopTime seconds. PlayerDamage sets mHitStopTime to
         // 0.5 before starting this coroutine.
-        this.mMove.AddVelocity(new Vector2(mDamageVec, 0), mHitStopTime);
+        this.mMove.SetVelocity(new Vector2(mDamageVec, 0), mHitStopTime);
 
         this.mMove.ResetMoveSpeed();
         while (flashCnt > 0)
@@ -680,7 +680,7 @@ public class Player : Character
     {
         var scale = this.gameObject.transform.localScale;
         var vec = new Vector2(-scale.x, 1);
-        this.mMove.AddVelocity(vec, 0.2f);
+        this.mMove.SetVelocity(vec, 0.2f);
     }
 
     //プレイヤー硬直
@@ -834,7 +834,7 @@ public class Player : Character
         return this.mLookAtObj.transform.position;
     }
     //プレイヤーのtransf取得
-    public Transform GetCenterTransfrom()
+    public Transform GetCenterTransform()
     {
         return this.mLookAtObj.transform;
     }

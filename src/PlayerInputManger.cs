@@ -134,7 +134,7 @@ public class PlayerInputManger : MonoBehaviour
     /// <summary>
     /// Back is right mouse or the dash action.
     /// </summary>
-    public bool IsRetrunButton(bool animHide = true)
+    public bool IsReturnButton(bool animHide = true)
     {
         return Input.GetMouseButtonDown(1)|| IsButtonDownDash();
     }

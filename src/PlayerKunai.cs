@@ -78,9 +78,9 @@ public class PlayerKunai : MonoBehaviour
                 return;
             }
 
-            bool KillFlag = false;
-            bool IsCritical = false;
-            enemy.Damage(out KillFlag, out IsCritical, mDamage, mAtkType, GameManager.Ins.mPlayer.GetAtkNo()
+            bool isHit = false;
+            bool isDeath = false;
+            enemy.Damage(out isHit, out isDeath, mDamage, mAtkType, GameManager.Ins.mPlayer.GetAtkNo()
                 , 0.3f, Vector2.zero);
             // mIsHit stops movement and blocks any further enemy hit; the blade is not destroyed
             // here.

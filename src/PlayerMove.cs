@@ -436,9 +436,9 @@ public class PlayerMove : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite the name this replaces velocity and starts the stop timer.
+    /// Replaces velocity and starts the stop timer.
     /// </summary>
-    public void AddVelocity(Vector3 value, float stropTime)
+    public void SetVelocity(Vector3 value, float stropTime)
     {
         velocity = value;
         mStopTime = stropTime;
@@ -460,7 +460,7 @@ public class PlayerMove : MonoBehaviour
     }
 
 
-    public Vector3 GetFontPos()
+    public Vector3 GetFrontPos()
     {
         // Point 0.7 units along the controller's front direction from the player.
         Vector3 localPos = new Vector3(controller.GetFrontVec().normalized.x * 0.7f, controller.GetFrontVec().normalized.y * 0.7f, 0);

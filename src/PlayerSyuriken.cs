@@ -39,9 +39,9 @@ public class PlayerSyuriken : MonoBehaviour
         {
             EnemyControll enemy = col.GetComponent<EnemyControll>();
 
-            bool KillFlag = false;
-            bool IsCritical = false;
-            enemy.Damage(out KillFlag, out IsCritical, mDamage, mAtkType, mAtkNo, 0.3f, Vector2.zero);
+            bool isHit = false;
+            bool isDeath = false;
+            enemy.Damage(out isHit, out isDeath, mDamage, mAtkType, mAtkNo, 0.3f, Vector2.zero);
             Destroy(this.gameObject);
         }
     }

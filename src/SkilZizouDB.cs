@@ -268,7 +268,7 @@ public class SkilZizouDB : MonoBehaviour
         }
     }
 
-    public ZizouPanel GetZizouPlane(int no) 
+    public ZizouPanel GetZizouPanel(int no) 
     {
         return mZizouInfo[no];
     }

@@ -71,9 +71,9 @@ public class SpikeTrap : MonoBehaviour
         {
             // Enemies take 3 damage. The enemy must have EnemyControll, or this throws.
             var enemy = col.GetComponent<EnemyControll>();
+            bool isHit = false;
             bool isDeath = false;
-            bool isBackStab = false;
-            enemy.Damage(out isDeath, out isBackStab, 3f, Player.AtkType.Bullet, UnityEngine.Random.Range(0, 1000), 0.3f, Vector2.zero);
+            enemy.Damage(out isHit, out isDeath, 3f, Player.AtkType.Bullet, UnityEngine.Random.Range(0, 1000), 0.3f, Vector2.zero);
         }
     }
 }

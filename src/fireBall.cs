@@ -46,7 +46,7 @@ public class FireBall : MonoBehaviour
                 directionX = 1;
             }
 
-            GameManager.Ins.mPlayerObj.GetComponent<PlayerMove>().AddVelocity(
+            GameManager.Ins.mPlayerObj.GetComponent<PlayerMove>().SetVelocity(
               new Vector3(directionX * 0.5f, 0.5f, 0)
               , 0.1f
                   );

@@ -211,7 +211,7 @@ public class GameManager : MonoBehaviour
         {
             SceneManager.LoadScene(nextSceneName);
             FadePanel.Ins.FadeOut();
-            FadePanel.Ins.SetFadeOut(false);
+            FadePanel.Ins.SetFadeInEnd(false);
         }
     }
 

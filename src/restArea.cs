@@ -56,7 +56,7 @@ public class restArea : MonoBehaviour
         {
             if( GameManager.Ins != null )
             {
-                if (GameManager.Ins.mPlayer.mInput.IsRetrunButton(true) )
+                if (GameManager.Ins.mPlayer.mInput.IsReturnButton(true) )
                 {
                     mState = state.wait;
                     GameManager.Ins.mPlayer.OpenUI(false);
