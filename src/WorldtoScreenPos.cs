@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WroldtoScreenPos : MonoBehaviour
+public class WorldtoScreenPos : MonoBehaviour
 {
     Material mMat;
     SpriteRenderer mSpriter;

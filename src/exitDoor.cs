@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class eixtDoor : MonoBehaviour
+public class exitDoor : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()
