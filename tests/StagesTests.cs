@@ -99,6 +99,7 @@ public class StagesTests : GameTest
         Assert.Equal(EnemySt2SuperArmor.Phase.Mode1, room.mBoss.mPhase);
         // After its first swing it fights on.
         Until(() => room.mBoss.mState == EnemyControll.State.Atk);
+        Assert.Equal(EnemyControll.State.Atk, room.mBoss.mState);
         Until(() => room.mBoss.mState != EnemyControll.State.Atk, 180);
         Assert.NotEqual(EnemyControll.State.Atk, room.mBoss.mState);
         Hit(room.mBoss, 5);                 // life 15, below the first step of 16
